@@ -1,0 +1,14 @@
+using System;
+
+namespace GalbeNor.Exceptions
+{
+    /// <summary>
+    /// Marker type with no message; callers tell failures apart by type.
+    /// </summary>
+    public class FirstNameException : Exception
+    {
+        public FirstNameException()
+        {
+        }
+    }
+}

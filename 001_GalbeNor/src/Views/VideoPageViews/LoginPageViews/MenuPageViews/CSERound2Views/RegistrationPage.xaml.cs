@@ -1,0 +1,16 @@
+using GalbeNor.Views.CustomViews;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSERound2Views
+{
+    [XamlFilePath("Views/Registration/RegistrationPage.xaml")]
+    public partial class RegistrationPage : LoadingPage
+    {
+        public RegistrationPage()
+        {
+            // Builds the controls declared in the page's XAML; without it the page shows nothing.
+            InitializeComponent();
+        }
+    }
+}

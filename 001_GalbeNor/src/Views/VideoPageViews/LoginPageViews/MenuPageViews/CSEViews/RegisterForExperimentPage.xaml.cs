@@ -1,0 +1,23 @@
+using System;
+using Xamarin.Forms;
+using GalbeNor.Views.CustomViews;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews
+{
+    public partial class RegisterForExperimentPage : LoadingPage
+    {
+        public RegisterForExperimentPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Expects the grandparent to be a MasterDetailPage; any other parent chain makes the cast
+        /// throw.
+        /// </summary>
+        void MenuButton_Tapped(object sender, System.EventArgs e)
+        {
+            ((FlyoutPage)(MasterDetailPage)this.Parent.Parent).IsPresented = true;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using GalbeNor.Managers;
+using GalbeNor.Models.Updates;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using GalbeNor.Classes;
+using GalbeNor.Views.CustomViews;
+using Xamarin.CommunityToolkit.Extensions;
+using P42.Utils;
+using GalbeNor.Resources.Translations;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PreUpdateSeedExchangePage : LoadingPage
+    {
+		/// <summary>
+		/// UserId, Url and UpdateCommand come from the BindingContext, not from this class.
+		/// </summary>
+		public PreUpdateSeedExchangePage()
+		{
+            // Loading the XAML fails if the doubleToSize converter resource cannot be found.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using GalbeNor.Constants;
+using GalbeNor.Models.UserModels;
+using GalbeNor.Services;
+using GalbeNor.Models.UserModels.SowedOxygenPlantModels;
+using P42.Utils;
+using GalbeNor.Resources;
+using GalbeNor.CustomEventArgs;
+using Forms9Patch;
+using GalbeNor.Abstracts;
+using GalbeNor.CustomControls;
+using GalbeNor.Models.UserModels.SowingModels;
+using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews.ProgressViews;
+using GalbeNor.Views.VideoPageViews.LoginPageViews;
+using GalbeNor.Views.VideoPageViews;
+using GalbeNor.Views.CustomViews;
+using Octane.Xamarin.Forms.VideoPlayer;
+using GalbeNor.CustomViewModels;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class FloweringMaximumTutorialPage : LoadingPage
+	{
+        public FloweringMaximumTutorialPage()
+		{
+			InitializeComponent();
+		}
+
+        void MenuButton_Tapped(System.Object sender, System.EventArgs e)
+        {
+            // Assumes the grandparent is a FlyoutPage, as when this page sits in a NavigationPage
+            // used as the Detail. Any other chain throws InvalidCastException, and a page with no
+            // parent throws NullReferenceException.
+            var flyoutPage = (FlyoutPage)Parent.Parent;
+            // Opens the side menu.
+            flyoutPage.IsPresented = true;
+        }
+
+    }
+}

@@ -1,0 +1,8 @@
+using GalbeNor.Views.CustomViews;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
+{
+    public partial class MyPreferencesTraitsPage : LoadingPage
+    {
+    }
+}

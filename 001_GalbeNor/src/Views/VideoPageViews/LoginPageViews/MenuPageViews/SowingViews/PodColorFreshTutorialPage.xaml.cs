@@ -1,0 +1,28 @@
+using GalbeNor;
+using GalbeNor.CustomControls;
+using GalbeNor.Views;
+using GalbeNor.Views.CustomViews;
+
+using System;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PodColorFreshTutorialPage : LoadingPage
+    {
+        public PodColorFreshTutorialPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Requires the page's parent's parent to be the side-menu page; any other nesting throws
+        /// on the cast.
+        /// </summary>
+        void MenuButton_Tapped(object sender, EventArgs e)
+            => ((FlyoutPage)(MasterDetailPage)Parent.Parent).IsPresented = true;
+    }
+}

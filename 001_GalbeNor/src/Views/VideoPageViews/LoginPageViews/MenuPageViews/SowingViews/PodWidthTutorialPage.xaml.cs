@@ -1,0 +1,25 @@
+using System;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using Xamarin.Forms.Xaml;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PodWidthTutorialPage : CustomViews.LoadingPage
+    {
+        public PodWidthTutorialPage()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// Requires this page to sit two levels under a MasterDetailPage; any other parent chain
+        /// makes the cast throw.
+        /// </summary>
+        private void MenuButton_Tapped(object sender, EventArgs e)
+        {
+            ((MasterDetailPage)Parent.Parent).IsPresented = true;
+        }
+    }
+}

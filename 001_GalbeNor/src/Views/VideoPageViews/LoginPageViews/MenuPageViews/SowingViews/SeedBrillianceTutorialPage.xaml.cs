@@ -1,0 +1,37 @@
+using System;
+using GalbeNor.Views.CustomViews;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Xamarin.Essentials;
+using GalbeNor.Models.LoginModels.MenuPageModels.SowingModels;
+using GalbeNor.ViewModels;
+using GalbeNor.Models;
+using GalbeNor.Interfaces;
+using System.Net.Http;
+using GalbeNor.Models.API;
+using GalbeNor.CustomControls;
+using P42.Utils;
+using GalbeNor.Services;
+
+namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SeedBrillianceTutorialPage : LoadingPage
+    {
+        public SeedBrillianceTutorialPage()
+        {
+            InitializeComponent();
+        }
+
+        #region Events
+        /// <summary>
+        /// Assumes this page sits in a NavigationPage hosted by the flyout; other nesting makes
+        /// Parent.Parent null or the wrong type, and this throws.
+        /// </summary>
+        void MenuButton_Tapped(object sender, EventArgs e)
+        {
+            ((FlyoutPage)(MasterDetailPage)Parent.Parent).IsPresented = true;
+        }
+        #endregion
+    }
+}
