@@ -2,6 +2,10 @@ using GalbeNor.Interfaces;
 using GalbeNor.Manager;
 using GalbeNor.Manager.Local;
 using GalbeNor.Manager.Server;
+using GalbeNor.ViewModels;
+using GalbeNor.ViewModels.VideoPageViewModels;
+using GalbeNor.Views;
+using GalbeNor.Views.VideoPageViews;
 using Prism;
 using Prism.DryIoc;
 using Prism.Ioc;
@@ -86,6 +90,15 @@ namespace GalbeNor
             NavigationService.NavigateAsync("NavigationPage/VideoPage");
         }
 
+
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            // Page names are the class names; the view models don't follow Prism's naming
+            // convention, so each page is paired with its view model here.
+            containerRegistry.RegisterForNavigation<NavigationPage>();
+            containerRegistry.RegisterForNavigation<VideoPage, VideoPageViewModel>();
+            containerRegistry.RegisterForNavigation<LoginPage, LoginPageViewModel>();
+        }
 
         private void InitStatic()
         {

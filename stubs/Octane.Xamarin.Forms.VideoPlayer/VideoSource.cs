@@ -1,0 +1,30 @@
+// Stand-in for VideoSource of the Octane.Xamarin.Forms.VideoPlayer package: names the video to play.
+using System;
+using System.Reflection;
+
+namespace Octane.Xamarin.Forms.VideoPlayer
+{
+    public class VideoSource
+    {
+        private VideoSource(string resource)
+        {
+            Resource = resource;
+        }
+
+        /// <summary>
+        /// The manifest name of the embedded video.
+        /// </summary>
+        public string Resource { get; }
+
+        /// <summary>
+        /// A video embedded in assembly. Throws when the assembly has no such resource.
+        /// </summary>
+        public static VideoSource FromResource(string resource, Assembly assembly)
+        {
+            if (assembly.GetManifestResourceInfo(resource) == null)
+                throw new ArgumentException($"{assembly.GetName().Name} has no embedded resource {resource}.", nameof(resource));
+
+            return new VideoSource(resource);
+        }
+    }
+}

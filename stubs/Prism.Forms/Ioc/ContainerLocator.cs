@@ -1,0 +1,16 @@
+// Stands in for Prism (Prism.Forms): the application's container, reachable from anywhere.
+namespace Prism.Ioc
+{
+    public static class ContainerLocator
+    {
+        public static IContainerExtension Current { get; private set; }
+
+        public static IContainerProvider Container => Current;
+
+        /// <summary>Called by the application base; a later application replaces the container of an earlier one.</summary>
+        public static void SetContainerExtension(IContainerExtension container)
+        {
+            Current = container;
+        }
+    }
+}
