@@ -6,6 +6,16 @@ namespace GalbeNor.Droid {
     static Resource() {
             global::Android.Runtime.ResourceIdManager.UpdateIdValues();
     }
+		public partial class Style {
+			static Style()
+			{
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			private Style()
+			{
+			}
+		}
 }
 }
 #pragma warning restore 1591

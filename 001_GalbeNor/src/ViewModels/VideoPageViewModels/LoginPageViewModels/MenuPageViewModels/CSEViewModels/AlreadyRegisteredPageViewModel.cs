@@ -1,4 +1,3 @@
-using GalbeNor.Manager.LocalData;
 using GalbeNor.Model.User;
 using Prism.Navigation;
 

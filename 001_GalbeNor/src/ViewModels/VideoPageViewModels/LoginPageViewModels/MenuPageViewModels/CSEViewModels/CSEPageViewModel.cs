@@ -6,7 +6,7 @@ using Prism.Navigation;
 using Prism.Services;
 using GalbeNor.Enumerations;
 using System.Windows.Input;
-using GalbeNor.Views.MenuPageViews.CSEViews;
+using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews;
 
 namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.CSEViewModels
 {

@@ -1,7 +1,6 @@
 using System.Globalization;
 using GalbeNor.Enumerations;
 using GalbeNor.Manager.Server;
-using GalbeNor.Manager.Server.ServerApi.UserManager;
 using GalbeNor.Model.User;
 using Prism.Commands;
 using Prism.Common;

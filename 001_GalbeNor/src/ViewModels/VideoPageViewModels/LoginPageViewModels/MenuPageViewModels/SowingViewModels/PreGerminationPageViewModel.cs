@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows.Input;
 using GalbeNor.Model;
 using GalbeNor.Model.User;
-using GalbeNor.Model.User.Pages.EnvironmentalConditionsPages;
 using GalbeNor.Resources.Translations;
 using Prism.Commands;
 using Prism.Navigation;

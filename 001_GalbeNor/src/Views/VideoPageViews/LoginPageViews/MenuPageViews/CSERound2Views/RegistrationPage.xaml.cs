@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSERound2Views
 {
-    [XamlFilePath("Views/Registration/RegistrationPage.xaml")]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RegistrationPage : LoadingPage
     {
         public RegistrationPage()

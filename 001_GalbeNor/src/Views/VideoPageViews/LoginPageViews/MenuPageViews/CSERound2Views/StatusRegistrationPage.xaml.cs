@@ -1,15 +1,9 @@
-using GalbeNor.Ui.Style;
 using GalbeNor.Resources.Translations;
-using GalbeNor.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GalbeNor.Views.CustomViews;
-using GalbeNor.ViewModels.VideoPageViewModels.HomePageViewModels.MainPageViewModels;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.CSERound2ViewModels;
-using I = GalbeNor.Ui.Style.I;
-using GalbeNor.ViewModels.VideoPageViewModels.HomePageViewModels.MainPageViewModels.NewsPageViewModels;
-using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.CalendarPageViewModels;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSERound2Views
 {

@@ -1,9 +1,11 @@
 using System;
 using Xamarin.Forms;
 using GalbeNor.Views.CustomViews;
+using Xamarin.Forms.Xaml;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RegisterForExperimentPage : LoadingPage
     {
         public RegisterForExperimentPage()

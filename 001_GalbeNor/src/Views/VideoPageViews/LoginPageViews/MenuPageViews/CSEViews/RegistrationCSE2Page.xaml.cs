@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews
 {
-    [XamlFilePath("Views/Registration/RegistrationCSE2Page.xaml")]
     public partial class RegistrationCSE2Page : LoadingPage
     {
         public RegistrationCSE2Page()

@@ -3,7 +3,6 @@ using GalbeNor.Views.CustomViews;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageViews
 {
-    [XamlFilePath("Views/VideoPageViews/LoginPageViews/MenuPageViews/MyCSEPageViews/AcceptedSeedRequestsPage.xaml")]
     public partial class AcceptedSeedRequestsPage : LoadingPage
     {
         public AcceptedSeedRequestsPage()

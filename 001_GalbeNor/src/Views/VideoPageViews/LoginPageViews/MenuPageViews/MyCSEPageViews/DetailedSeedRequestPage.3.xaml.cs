@@ -8,21 +8,16 @@ using Xamarin.Forms.Xaml;
 
 using Forms9Patch;
 
-using EssentialUIKit.Interfaces;
 
 using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 
-using GalbeNor.Resources.Languages;
-using GalbeNor.Resources.Strings;
-using GalbeNor.Resources.Styles;
 using GalbeNor.Resources.Translations;
 
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.MyCSEPageViewModels;
 
 using GalbeNor.Views.CustomViews;
-using GalbeNor.Views.CustomViews.AcademiaViews;
 #endregion
 /*****************************************/
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageViews

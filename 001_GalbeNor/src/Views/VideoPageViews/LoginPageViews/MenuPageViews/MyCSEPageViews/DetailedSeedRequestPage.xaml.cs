@@ -7,14 +7,10 @@ using Forms9Patch;
 
 using P42.Utils;
 
-using GalbeNor.Models.Auth;
-using GalbeNor.Models.Content;
 
-using GalbeNor.Services;
 
 using GalbeNor.Views.CustomViews;
 
-using GalbeNor.ViewModels.MenuPageViewModels.MyCSEViewModels;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageViews
 {

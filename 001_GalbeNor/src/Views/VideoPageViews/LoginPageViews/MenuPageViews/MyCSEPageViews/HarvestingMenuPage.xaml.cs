@@ -1,4 +1,3 @@
-using GalbeNor.Models;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.MyCSEPageViewModels;
 using GalbeNor.Views.CustomViews;
 using Xamarin.Forms;

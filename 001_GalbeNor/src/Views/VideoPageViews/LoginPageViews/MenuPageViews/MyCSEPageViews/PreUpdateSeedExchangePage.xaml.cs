@@ -1,11 +1,7 @@
-using GalbeNor.Managers;
-using GalbeNor.Models.Updates;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GalbeNor.Classes;
 using GalbeNor.Views.CustomViews;
-using Xamarin.CommunityToolkit.Extensions;
 using P42.Utils;
 using GalbeNor.Resources.Translations;
 

@@ -1,13 +1,9 @@
 using P42.Utils;
 
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using GalbeNor.Models;
-using GalbeNor.Extensions;
 using GalbeNor.Views.CustomViews;
-using static GalbeNor.Services.ActiveDataService;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageViews
 {

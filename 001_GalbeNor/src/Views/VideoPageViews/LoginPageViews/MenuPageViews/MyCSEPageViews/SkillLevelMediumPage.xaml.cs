@@ -1,4 +1,3 @@
-using GalbeNor.Constants.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

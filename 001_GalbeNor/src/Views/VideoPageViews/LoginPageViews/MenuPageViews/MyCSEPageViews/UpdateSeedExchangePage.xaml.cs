@@ -1,4 +1,3 @@
-using GalbeNor.Core;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.MyCSEPageViewModels;
 using GalbeNor.Views.CustomViews;
 using Xamarin.Forms;

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using GalbeNor.Models.DTOs.VideoDTOs;
-using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.NewsPageViewModels;
 using GalbeNor.Views.CustomViews;
 using Forms9Patch;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using AiForms.Effects;
 using GalbeNor.CustomControls;
-using GalbeNor.Views.CustomBindingContextAwareCells;
 using GalbeNor.Views.CustomViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,15 +3,9 @@ using Xamarin.Forms.Xaml;
 
 using Newtonsoft.Json;
 
-using GalbeNor.Base;
-using GalbeNor.Base.Defaults;
 using GalbeNor.CustomControls;
-using GalbeNor.Models;
-using GalbeNor.Models.Tables;
-using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.PhotosPageViewModels;
 using GalbeNor.Views.CustomViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews;
-using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews.PhotoFieldsPickerPageViews;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews
 {

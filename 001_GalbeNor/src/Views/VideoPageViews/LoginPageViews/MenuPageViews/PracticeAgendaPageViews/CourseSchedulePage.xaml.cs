@@ -3,7 +3,6 @@ using Prism.Navigation;
 using Xamarin.Essentials;
 using Prism.Services;
 using Xamarin.Forms;
-using Logic.Services.Interfaces;
 using GalbeNor.Views.CustomViews;
 #if DEBUG
 using static P42.Utils.Debug;
@@ -15,7 +14,6 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PracticeAge
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CourseSchedulePage : LoadingPage
     {
-        private readonly ILoadFromServer _loadFromServer;
         public CourseSchedulePage()
         {
             InitializeComponent();

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GalbeNor.Views.CustomViews;
-using Xamarin.CommunityToolkit.Effects;
-using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.FieldsViewModels.SowingViewModels;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
 {

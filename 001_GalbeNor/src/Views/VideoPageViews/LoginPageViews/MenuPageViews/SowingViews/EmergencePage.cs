@@ -1,5 +1,4 @@
 using GalbeNor.Resources.Translations;
-using GalbeNor.Resources.Utils;
 using GalbeNor.Views.CustomViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

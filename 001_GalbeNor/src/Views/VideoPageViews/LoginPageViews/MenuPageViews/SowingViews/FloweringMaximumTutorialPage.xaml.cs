@@ -1,23 +1,14 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GalbeNor.Constants;
-using GalbeNor.Models.UserModels;
-using GalbeNor.Services;
-using GalbeNor.Models.UserModels.SowedOxygenPlantModels;
 using P42.Utils;
 using GalbeNor.Resources;
-using GalbeNor.CustomEventArgs;
 using Forms9Patch;
-using GalbeNor.Abstracts;
 using GalbeNor.CustomControls;
-using GalbeNor.Models.UserModels.SowingModels;
-using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews.ProgressViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews;
 using GalbeNor.Views.VideoPageViews;
 using GalbeNor.Views.CustomViews;
 using Octane.Xamarin.Forms.VideoPlayer;
-using GalbeNor.CustomViewModels;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
 {

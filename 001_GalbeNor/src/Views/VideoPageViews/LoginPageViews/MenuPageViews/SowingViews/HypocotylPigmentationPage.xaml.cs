@@ -1,10 +1,8 @@
-using GalbeNor.Controllers;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.SowingViewModels;
 using GalbeNor.Views.CustomViews;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalbeNor.Enums;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
 {

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NativeMedia;
-using Essential.Interfaces;
-using GalbeNor.ViewModels.LoginPageVM.MenuPageViewModels;
 using GalbeNor.Views.CustomViews;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews

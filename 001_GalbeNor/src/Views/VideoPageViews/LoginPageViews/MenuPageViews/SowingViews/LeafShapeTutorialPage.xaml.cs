@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using GalbeNor.Models;
 using GalbeNor.Views.CustomViews;
 
 

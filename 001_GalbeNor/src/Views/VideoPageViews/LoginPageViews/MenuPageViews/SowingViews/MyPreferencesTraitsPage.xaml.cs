@@ -1,4 +1,3 @@
-using GalbeNor.ViewModels.VideoPageViewModel.LoginPageViewModel.MenuPageViewModels.SowingViewModels;
 using GalbeNor.Views.CustomViews;
 using Prism.Navigation;
 using Xamarin.Forms;

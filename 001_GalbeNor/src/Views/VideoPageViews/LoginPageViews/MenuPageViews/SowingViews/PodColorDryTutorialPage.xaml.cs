@@ -1,13 +1,8 @@
 using Xamarin.Essentials;
-using Essential.Resources;
-using Essential.Services;
-using GalbeNor.Services;
 using Xamarin.Forms;
 using P42.Utils;
 using System;
 
-using static GalbeNor.ConstValues;
-using P42.Versioning;
 using Xamarin.Forms.Xaml;
 using GalbeNor.CustomControls;
 using GalbeNor.Views.CustomViews;

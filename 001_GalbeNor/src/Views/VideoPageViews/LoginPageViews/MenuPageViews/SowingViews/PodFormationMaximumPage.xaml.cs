@@ -1,15 +1,12 @@
 using Xamarin.Forms;
 using System;
 using GalbeNor.ViewModels;
-using GalbeNor.Models;
 using GalbeNor.Resources;
 using P42.Utils;
 using Prism.Services;
 using GalbeNor.Resources.Translations;
 using FFImageLoading.Transformations;
 using GalbeNor.Views.CustomViews;
-using Prism.Events;
-using GalbeNor.Events;
 using Prism.Common;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
 {
-	[XamlFilePath("Views/VideoPageViews/LoginPageViews/MenuPageViews/SowingViews/PodFormationStartTutorialPage.xaml")]
 	public partial class PodFormationStartTutorialPage : Views.CustomViews.LoadingPage
 	{
 		public PodFormationStartTutorialPage()

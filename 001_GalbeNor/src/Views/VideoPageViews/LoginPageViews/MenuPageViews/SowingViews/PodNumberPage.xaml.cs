@@ -1,5 +1,4 @@
 using GalbeNor.Resources.Translations;
-using GalbeNor.Services.BackThread_Services.NetworkServices;
 using GalbeNor.Views.CustomViews;
 using Prism.Navigation;
 using Xamarin.Forms;

@@ -3,8 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using GalbeNor.ViewModels.PageModels.VideoPageModel.LoginPageModel.MenuPageModel.SowingPageModel;
-using GalbeNor.ViewModels.VideoModels.LoginPageModel.MenuPageModel.SowingModel;
 using GalbeNor.Views.CustomViews;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews

@@ -1,6 +1,5 @@
 using GalbeNor.Views.CustomViews;
 using Prism.Mvvm;
-using Xamarin.CommunityToolkit.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

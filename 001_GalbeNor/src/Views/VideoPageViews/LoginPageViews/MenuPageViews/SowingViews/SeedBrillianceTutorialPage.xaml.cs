@@ -3,15 +3,11 @@ using GalbeNor.Views.CustomViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using GalbeNor.Models.LoginModels.MenuPageModels.SowingModels;
 using GalbeNor.ViewModels;
-using GalbeNor.Models;
 using GalbeNor.Interfaces;
 using System.Net.Http;
-using GalbeNor.Models.API;
 using GalbeNor.CustomControls;
 using P42.Utils;
-using GalbeNor.Services;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
 {

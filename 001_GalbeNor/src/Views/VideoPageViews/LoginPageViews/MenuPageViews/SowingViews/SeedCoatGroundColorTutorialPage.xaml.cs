@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
 {
-    [XamlFilePath("Views/VideoPageViews/LoginPageViews/MenuPageViews/SowingViews/SeedCoatGroundColorTutorialPage.xaml")]
     public partial class SeedCoatGroundColorTutorialPage : LoadingPage
     {
         public SeedCoatGroundColorTutorialPage()

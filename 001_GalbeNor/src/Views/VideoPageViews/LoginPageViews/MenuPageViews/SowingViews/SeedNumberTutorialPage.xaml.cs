@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using GalbeNor.CustomControls;
 using GalbeNor.Helpers;
 using GalbeNor.ViewModels;
-using GalbeNor.ViewModels.VideoPageViewModels.MenuPageViewModels.SowingViewModels;
 using GalbeNor.Views.CustomViews;
 using P42.Utils;
 

@@ -1,9 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.CommunityToolkit.Extensions;
 using NativeMedia;
 using Xamarin.Essentials;
-using GalbeNor.Models.REST;
 using GalbeNor.Resources.Translations;
 using GalbeNor.Views.CustomViews;
 using FFImageLoading.Forms;
