@@ -88,7 +88,7 @@ namespace GalbeNor.Manager.Server {
         /// </summary>
         private async Task<HttpResponseMessage> GetResponse (HttpMethod method, string url, AuthorizationType authorization, HttpContent content = null) {
             using (HttpClient client = new HttpClient ()) {
-                using (HttpRequestMessage request = new HttpRequestMessage (method, url)) {
+                using (HttpRequestMessage request = new HttpRequestMessage (method, OnServer (url))) {
                     if (content != null)
                         request.Content = content;
 
@@ -117,6 +117,15 @@ namespace GalbeNor.Manager.Server {
                     return await client.SendAsync (request);
                 }
             }
+        }
+
+        /// <summary>
+        /// With GALBENOR_SERVER set (an origin such as http://127.0.0.1:5080), what is addressed to
+        /// the auth, api and news hosts goes to that origin, same path and query.
+        /// </summary>
+        private static string OnServer (string url) {
+            string origin = Environment.GetEnvironmentVariable ("GALBENOR_SERVER");
+            return string.IsNullOrEmpty (origin) ? url : System.Text.RegularExpressions.Regex.Replace (url, "^https://(auth|api|news)\\.example", origin.TrimEnd ('/'));
         }
 
         #endregion
