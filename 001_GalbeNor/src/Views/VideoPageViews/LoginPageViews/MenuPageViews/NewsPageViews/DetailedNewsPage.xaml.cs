@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 
+using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.NewsPageViewModels;
 using GalbeNor.Views.CustomViews;
 using Forms9Patch;
 using Xamarin.Forms;
