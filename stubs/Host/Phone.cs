@@ -104,6 +104,9 @@ namespace Host
 
         public string Back() => Do("back");
 
+        /// <summary>Runs work on the UI thread, where the app's own code runs (for tests that look inside the app).</summary>
+        public T OnUiThread<T>(Func<T> work) => _ui.Invoke(work);
+
         /// <summary>Waits until the app is idle and returns the screen, as a person looking at it.</summary>
         public string Look() => Settle() + Screen;
 

@@ -157,7 +157,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews
                 Placeholder = AppResources.REGISTRATION_COUNTRY_FIELD,
                 PlaceholderColor = FieldTextColor,
                 TextColor = FieldTextColor,
-                FontFamily = (string)FindResource("hindiSiliguriRegular"),
+                FontFamily = (string)(OnPlatform<string>)FindResource("hindiSiliguriRegular"),
                 FontSize = Device.GetNamedSize(NamedSize.Subtitle, typeof(Entry)),
                 Keyboard = Keyboard.Text,
                 Margin = PlatformValue(new Thickness(10, 0, 10, 0), new Thickness(5, 0, 5, 0))
@@ -283,7 +283,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews
                 Text = AppResources.REGISTRATION_OPTIONAL_HINT,
                 FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label)),
                 Margin = new Thickness(20, 0, 0, 0),
-                FontFamily = (string)FindResource("hindiSiliguriSemiBold")
+                FontFamily = (string)(OnPlatform<string>)FindResource("hindiSiliguriSemiBold")
             };
         }
 
