@@ -19,6 +19,7 @@ using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.NewsPageViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews;
+using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews.DetailedPhotoPageViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PracticeAgendaPageViews;
 using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews;
 using Prism;
@@ -135,6 +136,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<AlreadyRegisteredPage, AlreadyRegisteredPageViewModel>();
             containerRegistry.RegisterForNavigation<CSEConditionsPage, CSEConditionsPageViewModel>();
             containerRegistry.RegisterForNavigation<CSEPage, CSEPageViewModel>();
+            containerRegistry.RegisterForNavigation<ConfirmInfoPage, ConfirmInfoPageViewModel>();
             containerRegistry.RegisterForNavigation<ConfirmSMTAPage, ConfirmSMTAPageViewModel>();
             containerRegistry.RegisterForNavigation<RegisterForExperimentPage>();
             containerRegistry.RegisterForNavigation<RegistrationCSE2Page, RegistrationCSE2PageViewModel>();
@@ -144,8 +146,10 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<CSESeedExchangePage, CSESeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<ChangeChosenLayoutPage>();
             containerRegistry.RegisterForNavigation<ChangeSkillLevelPage>();
+            containerRegistry.RegisterForNavigation<DetailedSeedRequestPage, DetailedSeedRequestPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedSenderPage, DetailedSenderPageViewModel>();
             containerRegistry.RegisterForNavigation<EmergenceMenuPage, EmergenceMenuPageViewModel>();
+            containerRegistry.RegisterForNavigation<FilterSendersPage, FilterSendersPageViewModel>();
             containerRegistry.RegisterForNavigation<FloweringMenuPage, FloweringMenuPageViewModel>();
             containerRegistry.RegisterForNavigation<HarvestingMenuPage, HarvestingMenuPageViewModel>();
             containerRegistry.RegisterForNavigation<MyCSEPage, MyCSEPageViewModel>();
@@ -167,7 +171,10 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<UpdateSeedExchangePage, UpdateSeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<UseBeansMenuPage, UseBeansMenuPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedNewsPage, DetailedNewsPageViewModel>();
+            containerRegistry.RegisterForNavigation<AddPhotoPage>();
             containerRegistry.RegisterForNavigation<DetailedPhotoPage>();
+            containerRegistry.RegisterForNavigation<FilterPhotosPage>();
+            containerRegistry.RegisterForNavigation<ModifyPhotoPage>();
             containerRegistry.RegisterForNavigation<CourseSchedulePage>();
             containerRegistry.RegisterForNavigation<BaseTutorialPage>();
             containerRegistry.RegisterForNavigation<DataRecoveryPage>();
@@ -225,6 +232,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<PodWallFibrePage>();
             containerRegistry.RegisterForNavigation<PodWallFibreTutorialPage, PodWallFibreTutorialPageViewModel>();
             containerRegistry.RegisterForNavigation<PodWidthPage>();
+            containerRegistry.RegisterForNavigation<PodWidthTutorialPage, PodWidthTutorialPageViewModel>();
             containerRegistry.RegisterForNavigation<PreGerminationPage, PreGerminationPageViewModel>();
             containerRegistry.RegisterForNavigation<ReEmergencePage>();
             containerRegistry.RegisterForNavigation<ReSowingDatePage, ReSowingDatePageViewModel>();

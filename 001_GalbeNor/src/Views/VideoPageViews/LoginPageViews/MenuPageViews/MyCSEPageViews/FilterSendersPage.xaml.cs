@@ -19,6 +19,15 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
         private static readonly Color fieldTextColor = Color.FromHex("#9900607A");
         private static readonly Color titleColor = Color.FromHex("#E2E2E2");
 
+        private AbsoluteLayout abs;
+        private StackLayout stack;
+        private Picker firstPicker, secondPicker;
+
+        public FilterSendersPage()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Named elements must be registered before any binding or command creation that resolves
         /// names through the scope.
@@ -56,7 +65,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
 
             var buttonStyle = new Style(typeof(Forms9Patch.Label));
             buttonStyle.Setters.Add(new Setter { Property = Label.TextColorProperty, Value = Color.White });
-            buttonStyle.Setters.Add(new Setter { Property = Label.FontAttributesProperty, Value = FindStaticResource("hindiSiliguriBold") });
+            buttonStyle.Setters.Add(new Setter { Property = Label.FontFamilyProperty, Value = FindStaticResource("hindiSiliguriBold") });
             buttonStyle.Setters.Add(new Setter { Property = Label.FontSizeProperty, Value = Device.GetNamedSize(NamedSize.Medium, typeof(Forms9Patch.Label)) });
             buttonStyle.Setters.Add(new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = TextAlignment.Center });
             buttonStyle.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.Center });
@@ -119,7 +128,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
                 Text = AppResources.SENDERS_FILTER_TITLE,
                 TextColor = titleColor
             };
-            titleLabel.FontFamily = (string)FindStaticResource("hindiSiliguriBold");
+            titleLabel.FontFamily = (string)(OnPlatform<string>)FindStaticResource("hindiSiliguriBold");
             titleLabel.FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Forms9Patch.Label));
             titleLabel.HorizontalTextAlignment = TextAlignment.Center;
             titleLabel.HorizontalOptions = LayoutOptions.Center;
@@ -243,7 +252,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
                 Text = title,
                 TextColor = fieldColor
             };
-            label.FontFamily = (string)FindStaticResource("hindiSiliguriMedium");
+            label.FontFamily = (string)(OnPlatform<string>)FindStaticResource("hindiSiliguriMedium");
             label.FontSize = Device.GetNamedSize(NamedSize.Large, typeof(Label));
 
             var section = new StackLayout();
@@ -261,7 +270,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
             };
             entry.SetBinding(Entry.TextProperty, textPath);
             entry.TextColor = fieldTextColor;
-            entry.FontFamily = (string)FindStaticResource("hindiSiliguriRegular");
+            entry.FontFamily = (string)(OnPlatform<string>)FindStaticResource("hindiSiliguriRegular");
             entry.FontSize = Device.GetNamedSize(NamedSize.Subtitle, typeof(Entry));
             SetTransparentBorder(entry);
             entry.Margin = PlatformThickness(new Thickness(15, 2, 15, 0), new Thickness(10, 2, 10, 0));
@@ -289,7 +298,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
             picker.Title = title;
             picker.TitleColor = fieldColor;
             picker.TextColor = fieldColor;
-            picker.FontFamily = (string)FindStaticResource("hindiSiliguriRegular");
+            picker.FontFamily = (string)(OnPlatform<string>)FindStaticResource("hindiSiliguriRegular");
             picker.FontSize = Device.GetNamedSize(NamedSize.Subtitle, typeof(Picker));
             picker.Margin = new Thickness(10, 2, 25, 0);
             picker.VerticalOptions = LayoutOptions.Center;
@@ -345,6 +354,16 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.MyCSEPageVi
 
             frame.Content = grid;
             return frame;
+        }
+
+        private void FirstPicker_Tapped(object sender, EventArgs e)
+        {
+            firstPicker.Focus();
+        }
+
+        private void SecondPicker_Tapped(object sender, EventArgs e)
+        {
+            secondPicker.Focus();
         }
     }
 }

@@ -1,15 +1,30 @@
 using AiForms.Effects;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
+using GalbeNor.CustomControls;
 using GalbeNor.Resources.Translations;
 using GalbeNor.Views.CustomViews;
+using GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews;
+using Newtonsoft.Json;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using AutoSizeLabel = Forms9Patch.Label;
 
 namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageViews
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FilterPhotosPage : LoadingPage
     {
+        private AbsoluteLayout abs;
+        private StackLayout stack;
+        private Label label;
+        private Picker firstPicker, secondPicker;
+
+        public FilterPhotosPage ()
+        {
+            InitializeComponent ();
+        }
+
         /// <summary>
         /// Builds the page in code; the pickers are input-transparent, so taps on their grids open
         /// them through the tap handlers.
@@ -46,7 +61,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
                         Setters =
                         {
                             new Setter { Property = Label.TextColorProperty, Value = Color.White },
-                            new Setter { Property = Label.FontAttributesProperty, Value = Application.Current.Resources["hindiSiliguriBold"] },
+                            new Setter { Property = Label.FontFamilyProperty, Value = Application.Current.Resources["hindiSiliguriBold"] },
                             new Setter { Property = Label.FontSizeProperty, Value = Device.GetNamedSize(NamedSize.Medium, typeof(AutoSizeLabel)) },
                             new Setter { Property = Label.HorizontalTextAlignmentProperty, Value = TextAlignment.Center},
                             new Setter { Property = Label.HorizontalOptionsProperty, Value = LayoutOptions.Center },
@@ -262,9 +277,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
 
             var valueTypesStack = new StackLayout { Padding = new Thickness(15, 0, 2, 0) };
             valueTypesStack.SetBinding(BindableLayout.ItemsSourceProperty, "PhotoFieldsContentValueTypesPresented");
-            var valueTypesTemplateLoader = new ValueTypeTemplateLoader { root = this };
-            var valueTypesTemplate = new DataTemplate(valueTypesTemplateLoader.LoadDataTemplate);
-            valueTypesTemplateLoader.parentValues = new object[] { valueTypesTemplate, valueTypesStack, contentSection, filtersStack, stack, scroll, abs, this };
+            var valueTypesTemplate = CreateContentValueTypeTemplate();
             BindableLayout.SetItemTemplate(valueTypesStack, valueTypesTemplate);
             contentSection.Children.Add(valueTypesStack);
             filtersStack.Children.Add(contentSection);
@@ -294,6 +307,31 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
             abs.Children.Add(scroll);
 
             PageContent = abs;
+        }
+
+        private void FirstPicker_Tapped(object sender, System.EventArgs e)
+        {
+            firstPicker.Focus();
+        }
+
+        private void SecondPicker_Tapped(object sender, System.EventArgs e)
+        {
+            secondPicker.Focus();
+        }
+
+        private DataTemplate CreateContentValueTypeTemplate ()
+        {
+            return new DataTemplate (() =>
+            {
+                var checkBox = new CustomCheckBox ();
+                // "." binds the row item itself as the check box's text.
+                checkBox.SetBinding (CustomCheckBox.AssociatedTextProperty, new Binding ("."));
+                // The source abs makes the path read abs's BindingContext rather than the row
+                // item, so every check box shares one selected list.
+                checkBox.SetBinding (CustomCheckBox.AssociatedListProperty,
+                    new Binding ("BindingContext.SelectedPhotoFieldsContentValueTypesPresented", source: abs));
+                return checkBox;
+            });
         }
     }
 }

@@ -18,7 +18,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
         /// </summary>
         private void MenuButton_Tapped(object sender, EventArgs e)
         {
-            ((MasterDetailPage)Parent.Parent).IsPresented = true;
+            ((Xamarin.Forms.MasterDetailPage)Parent.Parent).IsPresented = true;
         }
     }
 }

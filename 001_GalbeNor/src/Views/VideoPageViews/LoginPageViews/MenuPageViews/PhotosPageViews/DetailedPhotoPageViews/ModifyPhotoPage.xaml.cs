@@ -13,6 +13,14 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
 {
     public partial class ModifyPhotoPage : LoadingPage
     {
+		private AbsoluteLayout abs;
+		private Picker firstPicker, secondPicker;
+
+		public ModifyPhotoPage ()
+		{
+			InitializeComponent ();
+		}
+
 		/// <summary>
 		/// Builds the whole page in code: styles, back button, title badge, and a scrolling form
 		/// for photo, title, tags, description fields and notes. The assignment to PageContent
@@ -22,9 +30,9 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
 		{
 			// These casts throw if the application resources lack any of these keys, so they must
 			// be defined before this page is built.
-			var regularFont = (string)Application.Current.Resources["hindiSiliguriRegular"];
-			var mediumFont = (string)Application.Current.Resources["hindiSiliguriMedium"];
-			var boldFont = (string)Application.Current.Resources["hindiSiliguriBold"];
+			var regularFont = (string)(OnPlatform<string>)Application.Current.Resources["hindiSiliguriRegular"];
+			var mediumFont = (string)(OnPlatform<string>)Application.Current.Resources["hindiSiliguriMedium"];
+			var boldFont = (string)(OnPlatform<string>)Application.Current.Resources["hindiSiliguriBold"];
 			var nullToBool = (IValueConverter)Application.Current.Resources["nullToBool"];
 			var darkTeal = Color.FromHex("#00607A");
 			var buttonColor = Color.FromHex("#0099A3");
@@ -190,11 +198,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
 
 			var tagsLayout = new StackLayout();
 			tagsLayout.SetBinding(BindableLayout.ItemsSourceProperty, "SelectedPhotoTags");
-			// Each item template gets the chain of its enclosing views through parentValues. This
-			// array must be set before the layout builds any item.
-			var tagTemplateLoader = new bl { root = this };
-			var tagTemplate = new DataTemplate(tagTemplateLoader.LoadDataTemplate);
-			tagTemplateLoader.parentValues = new object[] { tagTemplate, tagsLayout, contentLayout, scrollView, abs, this };
+			var tagTemplate = TagTemplate;
 			BindableLayout.SetItemTemplate(tagsLayout, tagTemplate);
 			contentLayout.Children.Add(tagsLayout);
 
@@ -272,11 +276,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
 			// description field.
 			var valueTypesLayout = new StackLayout { Padding = new Thickness(15, 0, 2, 0) };
 			valueTypesLayout.SetBinding(BindableLayout.ItemsSourceProperty, "PhotoFieldsContentValueTypesPresented");
-			var valueTypeTemplateLoader = new bm { root = this };
-			var valueTypeTemplate = new DataTemplate(valueTypeTemplateLoader.LoadDataTemplate);
-			// Unlike the tags template, this one also passes descriptionLayout, since its items
-			// sit one level deeper.
-			valueTypeTemplateLoader.parentValues = new object[] { valueTypeTemplate, valueTypesLayout, descriptionLayout, contentLayout, scrollView, abs, this };
+			var valueTypeTemplate = ContentValueTypeTemplate;
 			BindableLayout.SetItemTemplate(valueTypesLayout, valueTypeTemplate);
 			descriptionLayout.Children.Add(valueTypesLayout);
 
@@ -323,6 +323,16 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.PhotosPageV
 			abs.Children.Add(scrollView);
 
 			PageContent = abs;
+		}
+
+		private void FirstPicker_Tapped (object sender, System.EventArgs e)
+		{
+			firstPicker.Focus ();
+		}
+
+		private void SecondPicker_Tapped (object sender, System.EventArgs e)
+		{
+			secondPicker.Focus ();
 		}
 	}
 }
