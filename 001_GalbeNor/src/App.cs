@@ -116,7 +116,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<LoginPage, LoginPageViewModel>();
             containerRegistry.RegisterForNavigation<ForgotPasswordPage, ForgotPasswordPageViewModel>();
             containerRegistry.RegisterForNavigation<MenuPage>();
-            containerRegistry.RegisterForNavigation<RegistrationAppPage>();
+            containerRegistry.RegisterForNavigation<RegistrationAppPage, RegistrationAppPageViewModel>();
             containerRegistry.RegisterForNavigation<AlreadyValidatedPage>();
             containerRegistry.RegisterForNavigation<ContactUsPage>();
             containerRegistry.RegisterForNavigation<NewsPage>();

@@ -190,9 +190,9 @@ namespace GalbeNor.ViewModels.VideoPageViewModels
                         };
 
                         var peresponse = await CheckSeedExchangeRequests();
-                        // NoContent opens the news page. Any other status opens the requests page
-                        // with the response's Result.
-                        if(peresponse.Status.HttpStatus == NoContent) 
+                        // NoContent, or a failed check (its dialog is shown), opens the news page. A
+                        // pending request opens the requests page with the response's Result.
+                        if(!peresponse.IsSuccessful || peresponse.Status.HttpStatus == NoContent) 
                         {
                             await NavigationService.NavigateAsync("/MenuPage/NavigationPage/NewsPage", navigationParam);
                         }

@@ -1,0 +1,132 @@
+using System.Text.Json;
+using System.Threading.Tasks;
+using GalbeNor.Views.VideoPageViews.LoginPageViews;
+using Host;
+using StandIn.Server;
+using Xunit;
+
+namespace GalbeNor.Tests
+{
+    public class LoginTests : PhoneTest
+    {
+        const string Email = "ada@example.org";
+
+        /// <summary>The open dialog says text; the person answers OK.</summary>
+        static void Expect(Phone phone, string text)
+        {
+            Assert.Contains(text, phone.Dialog ?? "(no dialog)\n" + phone.Screen);
+            phone.Answer("OK");
+        }
+
+        /// <summary>The news page, as the detail of the side-menu page.</summary>
+        static void AssertOnNews(Phone phone)
+        {
+            Assert.Equal("NewsPage", phone.PageName);
+            Assert.True(phone.OnUiThread(() => Xamarin.Forms.Application.Current.MainPage is MenuPage));
+        }
+
+        [Fact]
+        public void SignIn_WithEmailAndPasswordOpensTheNews()
+        {
+            CreateAccount(Email);
+            AssertOnNews(SignIn(Email));
+        }
+
+        [Fact]
+        public void SignIn_RefusesAMissingOrMalformedEmailAMissingPasswordAndAWrongOne()
+        {
+            CreateAccount(Email);
+            var phone = StartApp();
+            phone.Tap("");
+            phone.Tap("Log in");
+            Expect(phone, "Please enter a valid email address.");
+            phone.Type("Email", "ada.example.org");
+            phone.Tap("Log in");
+            Expect(phone, "Please enter a valid email address.");
+            phone.Type("Email", Email);
+            phone.Tap("Log in");
+            Expect(phone, "Please enter your password.");
+            phone.Type("Password", "Beans-2023");
+            phone.Tap("Log in");
+            Expect(phone, "Wrong email or password.");
+            Assert.Equal("LoginPage", phone.PageName);
+        }
+
+        [Fact]
+        public void SignIn_RepeatedWrongPasswordsAreRefusedAsTooManyAttempts()
+        {
+            CreateAccount(Email);
+            var phone = SignIn(Email, "Beans-2023");
+            for (int i = 1; i < Auth.FailuresBeforeBlock; i++)
+            {
+                Expect(phone, "Wrong email or password.");
+                phone.Tap("Log in");
+            }
+            Expect(phone, "You have tried to log in too many times.");
+        }
+
+        [Fact]
+        public void ResumeSession_AfterARestartTheStoredTokenSignsIn()
+        {
+            CreateAccount(Email);
+            SignIn(Email);
+            var phone = StartApp();
+            phone.Tap("");
+            AssertOnNews(phone);
+        }
+
+        [Fact]
+        public void ContinueAsGuest_OpensTheNewsWithoutAnAccount()
+        {
+            var phone = StartApp();
+            phone.Tap("");
+            phone.Tap("Continue as guest");
+            AssertOnNews(phone);
+        }
+
+        [Fact]
+        public void CreateAccount_ThenSignInWithIt()
+        {
+            var phone = StartApp();
+            phone.Tap("");
+            phone.Tap("Sign up");
+            phone.Type("Last name", "Rossi");
+            phone.Type("Email", Email);
+            phone.Type("Password", "Beans-2024");
+            phone.Type("Confirm password", "beans-2024");
+            phone.Tap("Send");
+            Expect(phone, "Please enter your first name.");
+            phone.Type("First name", "Ada");
+            phone.Tap("Send");
+            Expect(phone, "The two passwords do not match.");
+            phone.Type("Confirm password", "Beans-2024");
+            phone.Tap("Send");
+            Expect(phone, "Your account has been created.");
+
+            Assert.Equal("LoginPage", phone.PageName);
+            phone.Type("Email", Email);
+            phone.Type("Password", "Beans-2024");
+            phone.Tap("Log in");
+            AssertOnNews(phone);
+        }
+
+        [Fact]
+        public async Task ResetPassword_ForAKnownEmailIsRecorded()
+        {
+            CreateAccount(Email);
+            var phone = StartApp();
+            phone.Tap("");
+            phone.Tap("Forgot password?");
+            phone.Type("Email", "ada.example.org");
+            phone.Tap("Reset password");
+            Expect(phone, "Please enter a valid email address.");
+            phone.Type("Email", Email);
+            phone.Tap("Reset password");
+            Expect(phone, "We have sent you an email with a link to reset your password.");
+
+            Assert.Equal("LoginPage", phone.PageName);
+            var messages = JsonDocument.Parse(await Server.GetStringAsync("/admin/messages")).RootElement;
+            Assert.Equal($"[\"{Email}\"]", messages.GetProperty("passwordResets").GetRawText());
+        }
+    }
+}
