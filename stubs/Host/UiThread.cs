@@ -112,26 +112,26 @@ namespace Host
 
         public void Invoke(Action work) => Invoke(() => { work(); return 0; });
 
-        bool Busy()
+        bool QueueBusy()
         {
             lock (_lock)
-            {
-                if (_queue.Count > 0 || _executing)
-                    return true;
-            }
-            return Volatile.Read(ref _operations) > 0 && !DialogOpen();
+                return _queue.Count > 0 || _executing;
         }
+
+        bool Busy() => QueueBusy() || (Volatile.Read(ref _operations) > 0 && !DialogOpen());
 
         /// <summary>
         /// Waits until the queue is empty and no async void operation is outstanding (or a dialog
         /// waits for an answer) for a short quiet spell; a pending timer is not work. Then observe
         /// runs on the UI thread so the phone can catch up (platform-enabled pages, the shown page);
-        /// when it changed something, the wait goes on. Returns false when it gave up after 30 s.
+        /// when it changed something, the wait goes on. It also runs after each quiet spell of the
+        /// queue alone. Returns false when it gave up after 30 s.
         /// </summary>
         public bool WaitIdle(Func<bool> observe)
         {
             var clock = Stopwatch.StartNew();
             TimeSpan? quietSince = null;
+            TimeSpan? queueQuietSince = null;
             while (clock.Elapsed < GiveUp)
             {
                 if (Busy())
@@ -143,6 +143,17 @@ namespace Host
                     if (!Invoke(observe))
                         return true;
                     quietSince = null;
+                }
+                // Also while async work is still out: a device shows the pages as they come, so a
+                // dialog that such work opens on a new page is sent.
+                if (QueueBusy() || quietSince != null)
+                    queueQuietSince = null;
+                else if (queueQuietSince == null)
+                    queueQuietSince = clock.Elapsed;
+                else if (clock.Elapsed - queueQuietSince >= Quiet)
+                {
+                    Invoke(observe);
+                    queueQuietSince = null;
                 }
                 Thread.Sleep(5);
             }

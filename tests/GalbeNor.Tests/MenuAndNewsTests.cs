@@ -1,0 +1,129 @@
+using Host;
+using Xunit;
+
+namespace GalbeNor.Tests
+{
+    public class MenuAndNewsTests : PhoneTest
+    {
+        Phone SignedIn()
+        {
+            CreateAccount("ada@example.org");
+            return SignIn("ada@example.org");
+        }
+
+        string Menu(Phone phone, string item)
+        {
+            phone.Tap("menu_icon");
+            return phone.Tap(item);
+        }
+
+        [Fact]
+        public void Menu_GreetsTheUserAndOpensEachPage()
+        {
+            var phone = SignedIn();
+            phone.Tap("menu_icon");
+            phone.Find("Ada", "label");
+
+            foreach (var (item, page) in new[] { ("Photos", "PhotosPage"), ("Experiment", "RegistrationCSE2Page"), ("My experiment", "MyCSEPage"),
+                ("Contact us", "ContactUsPage"), ("The project", "WebViewPage"), ("News", "NewsPage") })
+            {
+                phone.Tap(item);
+                Assert.Equal(page, phone.PageName);
+                phone.Tap("menu_icon");
+            }
+        }
+
+        [Theory]
+        [InlineData("/admin/accept", "Confirm your details", "ConfirmInfoPage")]
+        [InlineData("/admin/assign", "Accept the SMTA", "ConfirmSMTAPage")]
+        public void Menu_TheExperimentOpensTheStepTheStatusAsksFor(string organisers, string prompt, string page)
+        {
+            CreateAccount("ada@example.org");
+            Post(organisers, new { email = "ada@example.org", sampleIds = new[] { "S-001" } });
+            var phone = SignIn("ada@example.org");
+            Assert.Contains(prompt, phone.Dialog);
+            phone.Answer("OK");
+
+            Menu(phone, "Experiment");
+
+            Assert.Equal(page, phone.PageName);
+        }
+
+        [Fact]
+        public void Menu_LogOutEndsTheSession()
+        {
+            var phone = SignedIn();
+
+            Menu(phone, "Log out");
+            Assert.Equal("LoginPage", phone.PageName);
+
+            StartApp().Tap("");
+            Assert.Equal("LoginPage", Phone.PageName);
+            Phone.Find("Log in", "tap");
+        }
+
+        [Fact]
+        public void News_ListsTheFeedWithoutHtml()
+        {
+            var phone = SignedIn();
+
+            Assert.Equal("NewsPage", phone.PageName);
+            phone.Find("Jan 10, 2022 Registration for the second round is open Registration for round 2 is open until the end of April. Read the conditions of participation before you sign up.", "item");
+            phone.Find("How to measure your pods", "item");
+            Assert.DoesNotContain("<", phone.Screen);
+        }
+
+        [Fact]
+        public void News_AnArticleOpensItsLinksAndIsShared()
+        {
+            var phone = SignedIn();
+
+            phone.Tap("How to measure your pods");
+            Assert.Equal("DetailedNewsPage", phone.PageName);
+            phone.Find("Measure ten dry pods per plot", "label");
+
+            Assert.Contains("device: open https://news.example/tutorials/pods", phone.Tap("pod tutorial"));
+            Assert.Contains("device: share https://news.example/2021/08/measure-pods", phone.Tap("share_icon"));
+        }
+
+        [Fact]
+        public void ContactUs_SendsTheMessageAndRefusesAnEmptyOne()
+        {
+            var phone = SignedIn();
+            Menu(phone, "Contact us");
+
+            phone.Tap("Send");
+            Assert.Contains("Please fill in all the fields.", phone.Dialog);
+            phone.Answer("OK");
+
+            phone.Type("Subject", "Seeds");
+            phone.Type("Write your message here", "When do they arrive?");
+            phone.Tap("Send");
+            Assert.Contains("Your data has been sent.", phone.Dialog);
+            Assert.Contains("\"userEmail\":\"ada@example.org\",\"subject\":\"Seeds\",\"message\":\"When do they arrive?\"",
+                Server.GetStringAsync("/admin/messages").Result);
+        }
+
+        [Fact]
+        public void ContactUs_OpensTheAccountDeletionPage()
+        {
+            var phone = SignedIn();
+            Menu(phone, "Contact us");
+
+            Assert.Contains("device: open https://api.example/prod/user/account_delete_page/", phone.Tap("Delete my account"));
+        }
+
+        [Fact]
+        public void WebView_ShowsAPageFromTheMenu()
+        {
+            var phone = SignedIn();
+
+            Menu(phone, "About");
+
+            Assert.Equal("WebViewPage", phone.PageName);
+            phone.Find("About", "label");
+            phone.Find("https://project.example/about", "web");
+            phone.Find("menu_icon", "tap");
+        }
+    }
+}
