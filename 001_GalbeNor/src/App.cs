@@ -146,7 +146,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<AcceptedSeedRequestsPage>();
             containerRegistry.RegisterForNavigation<CSESeedExchangePage, CSESeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<ChangeChosenLayoutPage>();
-            containerRegistry.RegisterForNavigation<ChangeSkillLevelPage>();
+            containerRegistry.RegisterForNavigation<ChangeSkillLevelPage, ChangeSkillLevelPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedSeedRequestPage, DetailedSeedRequestPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedSenderPage, DetailedSenderPageViewModel>();
             containerRegistry.RegisterForNavigation<EmergenceMenuPage, EmergenceMenuPageViewModel>();
