@@ -10,6 +10,8 @@ using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewMo
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.CSEViewModels;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.MyCSEPageViewModels;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.NewsPageViewModels;
+using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.PhotosPageViewModels;
+using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.PhotosPageViewModels.DetailedPhotoPageViewModels;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.SowingViewModels;
 using GalbeNor.Views;
 using GalbeNor.Views.VideoPageViews;
@@ -121,7 +123,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<AlreadyValidatedPage>();
             containerRegistry.RegisterForNavigation<ContactUsPage, ContactUsPageViewModel>();
             containerRegistry.RegisterForNavigation<NewsPage, NewsPageViewModel>();
-            containerRegistry.RegisterForNavigation<PhotosPage>();
+            containerRegistry.RegisterForNavigation<PhotosPage, PhotosPageViewModel>();
             containerRegistry.RegisterForNavigation<SowingPage>();
             containerRegistry.RegisterForNavigation<ValidationPage>();
             containerRegistry.RegisterForNavigation<WebViewPage, WebViewPageViewModel>();
@@ -172,10 +174,10 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<UpdateSeedExchangePage, UpdateSeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<UseBeansMenuPage, UseBeansMenuPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedNewsPage, DetailedNewsPageViewModel>();
-            containerRegistry.RegisterForNavigation<AddPhotoPage>();
-            containerRegistry.RegisterForNavigation<DetailedPhotoPage>();
-            containerRegistry.RegisterForNavigation<FilterPhotosPage>();
-            containerRegistry.RegisterForNavigation<ModifyPhotoPage>();
+            containerRegistry.RegisterForNavigation<AddPhotoPage, AddPhotoPageViewModel>();
+            containerRegistry.RegisterForNavigation<DetailedPhotoPage, DetailedPhotoPageViewModel>();
+            containerRegistry.RegisterForNavigation<FilterPhotosPage, FilterPhotosPageViewModel>();
+            containerRegistry.RegisterForNavigation<ModifyPhotoPage, ModifyPhotoPageViewModel>();
             containerRegistry.RegisterForNavigation<CourseSchedulePage>();
             containerRegistry.RegisterForNavigation<BaseTutorialPage>();
             containerRegistry.RegisterForNavigation<DataRecoveryPage>();

@@ -114,7 +114,11 @@ namespace GalbeNor.Manager.Server {
                             break;
                     }
 
-                    return await client.SendAsync (request);
+                    HttpResponseMessage response = await client.SendAsync (request);
+                    // The content is the caller's and is sent again on the retry after a token
+                    // refresh, so disposing the request must not dispose it.
+                    request.Content = null;
+                    return response;
                 }
             }
         }
