@@ -86,6 +86,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             }
 
             IsLoading = true;
+            App.ServerDataManager.CurrentRound ??= new Round { Number = _user.Round };
 
             var serverResponse = await App.ServerDataManager.GetAllAvailableBeansAsync();
             if (serverResponse != null && serverResponse.IsSuccessful && serverResponse.Result != null)

@@ -28,6 +28,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
 			{
 				switch (response)
 				{
+					case CSERegistrationStatus.NotStarted:
 					case CSERegistrationStatus.NotRegistered:
 						StatusText = AppResources.CSE_STATUS_UNREGISTERED;
 						break;
