@@ -125,7 +125,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<NewsPage, NewsPageViewModel>();
             containerRegistry.RegisterForNavigation<PhotosPage, PhotosPageViewModel>();
             containerRegistry.RegisterForNavigation<SowingPage>();
-            containerRegistry.RegisterForNavigation<ValidationPage>();
+            containerRegistry.RegisterForNavigation<ValidationPage, ValidationPageViewModel>();
             containerRegistry.RegisterForNavigation<WebViewPage, WebViewPageViewModel>();
             containerRegistry.RegisterForNavigation<ChoosingTerrainPage, ChoosingTerrainPageViewModel>();
             containerRegistry.RegisterForNavigation<OldRegistrationPage, OldRegistrationPageViewModel>();
@@ -141,10 +141,10 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<CSEPage, CSEPageViewModel>();
             containerRegistry.RegisterForNavigation<ConfirmInfoPage, ConfirmInfoPageViewModel>();
             containerRegistry.RegisterForNavigation<ConfirmSMTAPage, ConfirmSMTAPageViewModel>();
-            containerRegistry.RegisterForNavigation<RegisterForExperimentPage>();
+            containerRegistry.RegisterForNavigation<RegisterForExperimentPage, RegisterForExperimentPageViewModel>();
             containerRegistry.RegisterForNavigation<RegistrationCSE2Page, RegistrationCSE2PageViewModel>();
-            containerRegistry.RegisterForNavigation<SMTAInformationPage>();
-            containerRegistry.RegisterForNavigation<StatusMessagePage>();
+            containerRegistry.RegisterForNavigation<SMTAInformationPage, SMTAInformationPageViewModel>();
+            containerRegistry.RegisterForNavigation<StatusMessagePage, StatusMessagePageViewModel>();
             containerRegistry.RegisterForNavigation<AcceptedSeedRequestsPage>();
             containerRegistry.RegisterForNavigation<CSESeedExchangePage, CSESeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<ChangeChosenLayoutPage>();

@@ -10,5 +10,10 @@ namespace GalbeNor.Model
     {
         public List<string> IDs { get; set; }
 
+        /// <summary>
+        /// True once the package these IDs came in has been validated.
+        /// </summary>
+        public bool Validated { get; set; }
+
     }
 }

@@ -39,7 +39,8 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels
 
         /// <summary>
         /// The experiment pages for the user's status: the confirmation of the details (Accepted),
-        /// the SMTA (Assigned), else the registration page, which routes on by round and status.
+        /// the SMTA (Assigned), the check of the received seed package (Done), else the
+        /// registration page, which routes on by round and status.
         /// </summary>
         public DelegateCommand CSECommand => new DelegateCommand(() =>
         {
@@ -50,6 +51,10 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels
                     break;
                 case AcceptedUserStatus.Assigned:
                     NavigationCommand.Execute("ConfirmSMTAPage");
+                    break;
+                case AcceptedUserStatus.Done:
+                    // Pushed over My CSE, the home of the trial, where its back arrow leads.
+                    NavigationCommand.Execute("MyCSEPage/ValidationPage");
                     break;
                 default:
                     NavigationCommand.Execute("RegistrationCSE2Page");

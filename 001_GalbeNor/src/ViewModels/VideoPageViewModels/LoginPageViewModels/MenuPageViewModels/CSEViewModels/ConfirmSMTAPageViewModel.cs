@@ -69,6 +69,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                     }
                     else
                     {
+                        IsLoading = false;
                         if (response.Status.IsFromError)
                         {
                             HandleErrorResponse(response.Status.ErrorStatus);
@@ -88,6 +89,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                     }
                     else
                     {
+                        IsLoading = false;
                         if (summaryResponse.Status.IsFromError)
                         {
                             HandleErrorResponse(summaryResponse.Status.ErrorStatus);

@@ -207,6 +207,12 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                 await Task.Delay(1000);
                 await NavigationService.NavigateAsync("/MenuPage/NavigationPage/AlreadyRegisteredPage", new (string name, object value)[] { ("user", _user) });
             }
+            else if (_registrationAvailability.Round == 1 && _registrationAvailability.Running)
+            {
+                // The first round has no returning participants to tell apart: it has the one
+                // registration form of RegisterForExperimentPage.
+                await NavigationService.NavigateAsync("/MenuPage/NavigationPage/RegisterForExperimentPage", new (string name, object value)[] { ("user", _user) });
+            }
             else
             {
                 // When the round is not running, the closed variant of the page is opened.
