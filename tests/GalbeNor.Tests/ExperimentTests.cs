@@ -245,7 +245,7 @@ namespace GalbeNor.Tests
 
             phone.Tap("Send");
 
-            Assert.Equal("!! alert \"Missing information\" \"Take all the photos in daylight and from the same distance.\" [OK]", phone.Dialog);
+            Assert.Equal("!! alert \"Missing information\" \"Please take a photo of every sample.\" [OK]", phone.Dialog);
             phone.Answer("OK");
             Assert.Contains("\"validated\":false", AsAda(HttpMethod.Get, "/prod/sowing/status?round=2"));
             phone.Tap("back_arrow_icon");
