@@ -124,7 +124,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<ContactUsPage, ContactUsPageViewModel>();
             containerRegistry.RegisterForNavigation<NewsPage, NewsPageViewModel>();
             containerRegistry.RegisterForNavigation<PhotosPage, PhotosPageViewModel>();
-            containerRegistry.RegisterForNavigation<SowingPage>();
+            containerRegistry.RegisterForNavigation<SowingPage, SowingPageViewModel>();
             containerRegistry.RegisterForNavigation<ValidationPage, ValidationPageViewModel>();
             containerRegistry.RegisterForNavigation<WebViewPage, WebViewPageViewModel>();
             containerRegistry.RegisterForNavigation<ChoosingTerrainPage, ChoosingTerrainPageViewModel>();
@@ -147,7 +147,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<StatusMessagePage, StatusMessagePageViewModel>();
             containerRegistry.RegisterForNavigation<AcceptedSeedRequestsPage>();
             containerRegistry.RegisterForNavigation<CSESeedExchangePage, CSESeedExchangePageViewModel>();
-            containerRegistry.RegisterForNavigation<ChangeChosenLayoutPage>();
+            containerRegistry.RegisterForNavigation<ChangeChosenLayoutPage, ChangeChosenLayoutPageViewModel>();
             containerRegistry.RegisterForNavigation<ChangeSkillLevelPage, ChangeSkillLevelPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedSeedRequestPage, DetailedSeedRequestPageViewModel>();
             containerRegistry.RegisterForNavigation<DetailedSenderPage, DetailedSenderPageViewModel>();
@@ -239,9 +239,9 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<PreGerminationPage, PreGerminationPageViewModel>();
             containerRegistry.RegisterForNavigation<ReEmergencePage, ReEmergencePageViewModel>();
             containerRegistry.RegisterForNavigation<ReSowingDatePage, ReSowingDatePageViewModel>();
-            containerRegistry.RegisterForNavigation<ReSowingPage>();
-            containerRegistry.RegisterForNavigation<ReSownPlotsPage>();
-            containerRegistry.RegisterForNavigation<SecondLayoutChoosingPage>();
+            containerRegistry.RegisterForNavigation<ReSowingPage, ReSowingPageViewModel>();
+            containerRegistry.RegisterForNavigation<ReSownPlotsPage, ReSownPlotsPageViewModel>();
+            containerRegistry.RegisterForNavigation<SecondLayoutChoosingPage, SecondLayoutChoosingPageViewModel>();
             containerRegistry.RegisterForNavigation<SeedBrilliancePage>();
             containerRegistry.RegisterForNavigation<SeedBrillianceTutorialPage>();
             containerRegistry.RegisterForNavigation<SeedCoatGroundColorPage>();
@@ -264,7 +264,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<SeedVeiningTutorialPage>();
             containerRegistry.RegisterForNavigation<SeedWidthPage, SeedWidthPageViewModel>();
             containerRegistry.RegisterForNavigation<SeedWidthTutorialPage, SeedWidthTutorialPageViewModel>();
-            containerRegistry.RegisterForNavigation<SeedlingEstablishmentPage>();
+            containerRegistry.RegisterForNavigation<SeedlingEstablishmentPage, SeedlingEstablishmentPageViewModel>();
             containerRegistry.RegisterForNavigation<SowingDatePage, SowingDatePageViewModel>();
             containerRegistry.RegisterForNavigation<StemDiameterPage, StemDiameterPageViewModel>();
             containerRegistry.RegisterForNavigation<StemDiameterTutorialPage>();

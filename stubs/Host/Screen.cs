@@ -180,6 +180,8 @@ namespace Host
             /// <summary>Adds view as one item when a touch on it does something; false when it does nothing.</summary>
             bool AddTappable(View view)
             {
+                if (Untouchable(view))
+                    return false;
                 if (Equals(view.GetValue(AddDatePicker.OnProperty), true))
                 {
                     Add("datepick", TextOf(view)).Date = date => Execute(view.GetValue(AddDatePicker.CommandProperty) as ICommand, date);
@@ -197,8 +199,6 @@ namespace Host
                     };
                     return true;
                 }
-                if (view.InputTransparent)
-                    return false;
                 var taps = new List<Action>();
                 if (Equals(view.GetValue(AddCommand.OnProperty), true) && view.GetValue(AddCommand.CommandProperty) is ICommand command)
                     taps.Add(() => Execute(command, view.GetValue(AddCommand.CommandParameterProperty)));
@@ -266,6 +266,15 @@ namespace Host
                         Walk(view, false);
                 }
             }
+        }
+
+        /// <summary>As on a device: an InputTransparent view, or one inside a layout that is InputTransparent and cascades it (a greyed row), takes no touch.</summary>
+        static bool Untouchable(View view)
+        {
+            for (Element element = view; element is VisualElement visual; element = element.Parent)
+                if (visual.InputTransparent && (element == view || !(visual is Layout layout) || layout.CascadeInputTransparent))
+                    return true;
+            return false;
         }
 
         static void Execute(ICommand command, object parameter)

@@ -136,18 +136,21 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         /// <summary>
         /// One row per plot of the layout, numbered from 1, holding the values stored for that plot
         /// number. A plot without a variety, or whose plants are recorded dead, can't be edited,
-        /// except on the plant death page, where the death itself can be corrected.
+        /// except on the plant death page, where the death itself can be corrected. The re-sown
+        /// plots' emergence page takes only the plots with a re-sowing date.
         /// </summary>
         protected virtual void PopulateDataRows(SowingLayout layout, SowingData data)
         {
             bool deathPage = this is PlantDeathPageViewModel;
+            bool reEmergencePage = this is ReEmergencePageViewModel;
             List<DataRowVM> rows = new List<DataRowVM>();
             List<string> assignments = layout?.Assignments ?? new List<string>();
             for (int i = 0; i < assignments.Count; i++)
             {
                 DataRowVM row = new DataRowVM(DialogService) { Plot = i + 1, Variety = assignments[i] };
                 row.Exchange(data, true);
-                row.Editable = !string.IsNullOrEmpty(row.Variety) && (deathPage || row.PlantDeathDead != true);
+                row.Editable = !string.IsNullOrEmpty(row.Variety) && (deathPage || row.PlantDeathDead != true)
+                               && (!reEmergencePage || data.ResowingDates?.ContainsKey(row.Plot) == true);
                 rows.Add(row);
             }
 
