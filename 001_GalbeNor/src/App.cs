@@ -145,7 +145,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<RegistrationCSE2Page, RegistrationCSE2PageViewModel>();
             containerRegistry.RegisterForNavigation<SMTAInformationPage, SMTAInformationPageViewModel>();
             containerRegistry.RegisterForNavigation<StatusMessagePage, StatusMessagePageViewModel>();
-            containerRegistry.RegisterForNavigation<AcceptedSeedRequestsPage>();
+            containerRegistry.RegisterForNavigation<AcceptedSeedRequestsPage, AcceptedSeedRequestsPageViewModel>();
             containerRegistry.RegisterForNavigation<CSESeedExchangePage, CSESeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<ChangeChosenLayoutPage, ChangeChosenLayoutPageViewModel>();
             containerRegistry.RegisterForNavigation<ChangeSkillLevelPage, ChangeSkillLevelPageViewModel>();
@@ -162,6 +162,7 @@ namespace GalbeNor
             containerRegistry.RegisterForNavigation<PostSeedsHarvestMenuPage, PostSeedsHarvestMenuPageViewModel>();
             containerRegistry.RegisterForNavigation<PreUpdateSeedExchangePage, PreUpdateSeedExchangePageViewModel>();
             containerRegistry.RegisterForNavigation<ReceiveSeedsPage, ReceiveSeedsPageViewModel>();
+            containerRegistry.RegisterForNavigation<SeedExchangeRequestsPage, SeedExchangeRequestsPageViewModel>();
             containerRegistry.RegisterForNavigation<SeedRequestReceiverPage, SeedRequestReceiverPageViewModel>();
             containerRegistry.RegisterForNavigation<SendersPage, SendersPageViewModel>();
             containerRegistry.RegisterForNavigation<SendingSeedsPage, SendingSeedsPageViewModel>();

@@ -43,7 +43,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         }
 
 
-        public SeedExchangeRequestsPageViewModel(INavigationService navigationService, IPageDialogService dialogService) : base(navigationService)
+        public SeedExchangeRequestsPageViewModel(INavigationService navigationService, IPageDialogService dialogService) : base(navigationService, dialogService)
         {
             _dialogService = dialogService;
         }
