@@ -353,11 +353,16 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             public double? SeedWidth { get => _seedWidth; set => SetProperty(ref _seedWidth, value); }
             public string SeedHeightImage { get => _seedHeightImage; set => SetProperty(ref _seedHeightImage, value); }
             public double? SeedHeight { get => _seedHeight; set => SetProperty(ref _seedHeight, value); }
-            public string UsedAsSeedsImmature { get => _usedAsSeedsImmature; set => SetProperty(ref _usedAsSeedsImmature, value); }
-            public string UsedAsSeedsDry { get => _usedAsSeedsDry; set => SetProperty(ref _usedAsSeedsDry, value); }
-            public string UsedAsFreshPodsGreen { get => _usedAsFreshPodsGreen; set => SetProperty(ref _usedAsFreshPodsGreen, value); }
-            public string UsedAsFreshPodsYellow { get => _usedAsFreshPodsYellow; set => SetProperty(ref _usedAsFreshPodsYellow, value); }
-            public string Ranking { get => _ranking; set => SetProperty(ref _ranking, value); }
+            public string UsedAsSeedsImmature { get => _usedAsSeedsImmature; set => SetProperty(ref _usedAsSeedsImmature, value, () => RaisePropertyChanged(nameof(UsedAsSeedsImmatureName))); }
+            public string UsedAsSeedsImmatureName => NameOf(Ratings, UsedAsSeedsImmature);
+            public string UsedAsSeedsDry { get => _usedAsSeedsDry; set => SetProperty(ref _usedAsSeedsDry, value, () => RaisePropertyChanged(nameof(UsedAsSeedsDryName))); }
+            public string UsedAsSeedsDryName => NameOf(Ratings, UsedAsSeedsDry);
+            public string UsedAsFreshPodsGreen { get => _usedAsFreshPodsGreen; set => SetProperty(ref _usedAsFreshPodsGreen, value, () => RaisePropertyChanged(nameof(UsedAsFreshPodsGreenName))); }
+            public string UsedAsFreshPodsGreenName => NameOf(Ratings, UsedAsFreshPodsGreen);
+            public string UsedAsFreshPodsYellow { get => _usedAsFreshPodsYellow; set => SetProperty(ref _usedAsFreshPodsYellow, value, () => RaisePropertyChanged(nameof(UsedAsFreshPodsYellowName))); }
+            public string UsedAsFreshPodsYellowName => NameOf(Ratings, UsedAsFreshPodsYellow);
+            public string Ranking { get => _ranking; set => SetProperty(ref _ranking, value, () => RaisePropertyChanged(nameof(RankingName))); }
+            public string RankingName => NameOf(Ranks, Ranking);
 
             #endregion
 
