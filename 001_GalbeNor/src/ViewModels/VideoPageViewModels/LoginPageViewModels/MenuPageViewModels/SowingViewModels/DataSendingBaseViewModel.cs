@@ -214,8 +214,8 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         /// One plot of a data page. Each page binds only its own values and Select commands; every
         /// command asks the person for the value and keeps the old one when they cancel.
         /// Photos are stored as the path PhotoManager returns; choices from a fixed list are stored
-        /// as codes (the *Name properties show them where the page does); other choices, scores and
-        /// measures are typed in a prompt.
+        /// as codes where the page shows a *Name property, else as the name shown; other choices,
+        /// scores and measures are typed in a prompt.
         /// </summary>
         public class DataRowVM : BindableBase
         {
@@ -431,7 +431,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                 string answer = await AskChoiceAsync(AppResources.PLANT_DEATH_DEAD, null, YesNo);
                 if (answer != null)
                 {
-                    PlantDeathDead = answer == "yes";
+                    PlantDeathDead = answer == AppResources.DETAILEDPHOTO_DELETE_AFFERMATIVE;
                 }
             });
 
@@ -588,19 +588,19 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                 ("determinate", AppResources.DETERMINACY_DETERMINATE), ("indeterminate", AppResources.DETERMINACY_INDETERMINATE)
             };
 
+            // The pages show these values as they are stored (PlantDeathWhen/Why, PlantHealthType,
+            // PodWallFibre), so each is stored as its name.
             private static (string Code, string Name)[] Causes => new[]
             {
-                ("accident", AppResources.ACCIDENT), ("disease", AppResources.DISEASE), ("drought", AppResources.DROUGHT),
-                ("heat", AppResources.HEAT), ("other", AppResources.OTHER)
-            };
+                AppResources.ACCIDENT, AppResources.DISEASE, AppResources.DROUGHT, AppResources.HEAT, AppResources.OTHER
+            }.Select(name => (name, name)).ToArray();
 
             private static (string Code, string Name)[] Months => new[]
             {
-                ("january", AppResources.JANUARY), ("february", AppResources.FEBRUARY), ("march", AppResources.MARCH),
-                ("april", AppResources.APRIL), ("may", AppResources.MAY), ("june", AppResources.JUNE),
-                ("july", AppResources.JULY), ("august", AppResources.AUGUST), ("september", AppResources.SEPTEMBER),
-                ("october", AppResources.OCTOBER), ("november", AppResources.NOVEMBER), ("december", AppResources.DECEMBER)
-            };
+                AppResources.JANUARY, AppResources.FEBRUARY, AppResources.MARCH, AppResources.APRIL, AppResources.MAY,
+                AppResources.JUNE, AppResources.JULY, AppResources.AUGUST, AppResources.SEPTEMBER, AppResources.OCTOBER,
+                AppResources.NOVEMBER, AppResources.DECEMBER
+            }.Select(name => (name, name)).ToArray();
 
             /// <summary>
             /// The yes and no texts the app's other action sheets use; the plant death page shows
@@ -608,8 +608,8 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             /// </summary>
             private static (string Code, string Name)[] YesNo => new[]
             {
-                ("yes", AppResources.DETAILEDPHOTO_DELETE_AFFERMATIVE), ("no", AppResources.DETAILEDPHOTO_DELETE_NEGATIVE)
-            };
+                AppResources.DETAILEDPHOTO_DELETE_AFFERMATIVE, AppResources.DETAILEDPHOTO_DELETE_NEGATIVE
+            }.Select(name => (name, name)).ToArray();
 
             private static (string Code, string Name)[] Ranks => RankScale.Concat(new[] { ("na", AppResources.MY_PREFERENCES_VARIETIES_RANK_NA) }).ToArray();
 

@@ -26,7 +26,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         /// <summary>
         /// Gets the instruction text for the page.
         /// </summary>
-        public override string InstructionText => AppResources.POD_FORMATION_MAX;
+        public override string InstructionText => AppResources.POD_FORMATION_START_INSTRUCTION;
 
         /// <summary>
         /// Gets the path to the tutorial for the page.
