@@ -22,19 +22,9 @@ namespace AiForms.Effects
         public static readonly BindableProperty EffectColorProperty =
             BindableProperty.CreateAttached("EffectColor", typeof(Color), typeof(AddCommand), Color.Default);
 
-        public static void SetOn(BindableObject view, bool value)
-        {
-            view.SetValue(OnProperty, value);
-        }
-
         public static bool GetOn(BindableObject view)
         {
             return (bool)view.GetValue(OnProperty);
-        }
-
-        public static void SetCommand(BindableObject view, ICommand value)
-        {
-            view.SetValue(CommandProperty, value);
         }
 
         public static ICommand GetCommand(BindableObject view)
@@ -42,19 +32,9 @@ namespace AiForms.Effects
             return (ICommand)view.GetValue(CommandProperty);
         }
 
-        public static void SetCommandParameter(BindableObject view, object value)
-        {
-            view.SetValue(CommandParameterProperty, value);
-        }
-
         public static object GetCommandParameter(BindableObject view)
         {
             return view.GetValue(CommandParameterProperty);
-        }
-
-        public static void SetEffectColor(BindableObject view, Color value)
-        {
-            view.SetValue(EffectColorProperty, value);
         }
 
         public static Color GetEffectColor(BindableObject view)

@@ -20,29 +20,14 @@ namespace AiForms.Effects
         public static readonly BindableProperty CommandProperty =
             BindableProperty.CreateAttached("Command", typeof(ICommand), typeof(AddDatePicker), null);
 
-        public static void SetOn(BindableObject view, bool value)
-        {
-            view.SetValue(OnProperty, value);
-        }
-
         public static bool GetOn(BindableObject view)
         {
             return (bool)view.GetValue(OnProperty);
         }
 
-        public static void SetDate(BindableObject view, DateTime value)
-        {
-            view.SetValue(DateProperty, value);
-        }
-
         public static DateTime GetDate(BindableObject view)
         {
             return (DateTime)view.GetValue(DateProperty);
-        }
-
-        public static void SetCommand(BindableObject view, ICommand value)
-        {
-            view.SetValue(CommandProperty, value);
         }
 
         public static ICommand GetCommand(BindableObject view)

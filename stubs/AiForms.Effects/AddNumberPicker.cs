@@ -19,19 +19,9 @@ namespace AiForms.Effects
         public static readonly BindableProperty CommandProperty =
             BindableProperty.CreateAttached("Command", typeof(ICommand), typeof(AddNumberPicker), null);
 
-        public static void SetOn(BindableObject view, bool value)
-        {
-            view.SetValue(OnProperty, value);
-        }
-
         public static bool GetOn(BindableObject view)
         {
             return (bool)view.GetValue(OnProperty);
-        }
-
-        public static void SetMin(BindableObject view, int value)
-        {
-            view.SetValue(MinProperty, value);
         }
 
         public static int GetMin(BindableObject view)
@@ -39,19 +29,9 @@ namespace AiForms.Effects
             return (int)view.GetValue(MinProperty);
         }
 
-        public static void SetMax(BindableObject view, int value)
-        {
-            view.SetValue(MaxProperty, value);
-        }
-
         public static int GetMax(BindableObject view)
         {
             return (int)view.GetValue(MaxProperty);
-        }
-
-        public static void SetCommand(BindableObject view, ICommand value)
-        {
-            view.SetValue(CommandProperty, value);
         }
 
         public static ICommand GetCommand(BindableObject view)

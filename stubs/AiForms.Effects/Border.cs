@@ -18,19 +18,9 @@ namespace AiForms.Effects
         public static readonly BindableProperty ColorProperty =
             BindableProperty.CreateAttached("Color", typeof(Color), typeof(Border), Color.Default);
 
-        public static void SetOn(BindableObject view, bool value)
-        {
-            view.SetValue(OnProperty, value);
-        }
-
         public static bool GetOn(BindableObject view)
         {
             return (bool)view.GetValue(OnProperty);
-        }
-
-        public static void SetRadius(BindableObject view, double value)
-        {
-            view.SetValue(RadiusProperty, value);
         }
 
         public static double GetRadius(BindableObject view)
@@ -38,19 +28,9 @@ namespace AiForms.Effects
             return (double)view.GetValue(RadiusProperty);
         }
 
-        public static void SetWidth(BindableObject view, double value)
-        {
-            view.SetValue(WidthProperty, value);
-        }
-
         public static double GetWidth(BindableObject view)
         {
             return (double)view.GetValue(WidthProperty);
-        }
-
-        public static void SetColor(BindableObject view, Color value)
-        {
-            view.SetValue(ColorProperty, value);
         }
 
         public static Color GetColor(BindableObject view)

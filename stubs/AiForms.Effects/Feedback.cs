@@ -12,19 +12,9 @@ namespace AiForms.Effects
         public static readonly BindableProperty EffectColorProperty =
             BindableProperty.CreateAttached("EffectColor", typeof(Color), typeof(Feedback), Color.Default);
 
-        public static void SetOn(BindableObject view, bool value)
-        {
-            view.SetValue(OnProperty, value);
-        }
-
         public static bool GetOn(BindableObject view)
         {
             return (bool)view.GetValue(OnProperty);
-        }
-
-        public static void SetEffectColor(BindableObject view, Color value)
-        {
-            view.SetValue(EffectColorProperty, value);
         }
 
         public static Color GetEffectColor(BindableObject view)

@@ -16,19 +16,9 @@ namespace AiForms.Effects
         public static readonly BindableProperty OrientationProperty =
             BindableProperty.CreateAttached("Orientation", typeof(GradientOrientation), typeof(Gradient), GradientOrientation.BottomTop);
 
-        public static void SetOn(BindableObject view, bool value)
-        {
-            view.SetValue(OnProperty, value);
-        }
-
         public static bool GetOn(BindableObject view)
         {
             return (bool)view.GetValue(OnProperty);
-        }
-
-        public static void SetColors(BindableObject view, IList<Color> value)
-        {
-            view.SetValue(ColorsProperty, value);
         }
 
         /// <summary>
@@ -38,11 +28,6 @@ namespace AiForms.Effects
         public static IList<Color> GetColors(BindableObject view)
         {
             return (IList<Color>)view.GetValue(ColorsProperty);
-        }
-
-        public static void SetOrientation(BindableObject view, GradientOrientation value)
-        {
-            view.SetValue(OrientationProperty, value);
         }
 
         public static GradientOrientation GetOrientation(BindableObject view)

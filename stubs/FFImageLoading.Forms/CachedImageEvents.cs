@@ -8,12 +8,6 @@ namespace FFImageLoading.Forms
     {
         public class SuccessEventArgs : EventArgs
         {
-            public SuccessEventArgs(ImageInformation imageInformation, LoadingResult loadingResult)
-            {
-                ImageInformation = imageInformation;
-                LoadingResult = loadingResult;
-            }
-
             public ImageInformation ImageInformation { get; }
 
             public LoadingResult LoadingResult { get; }

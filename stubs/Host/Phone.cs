@@ -98,8 +98,6 @@ namespace Host
 
         public string Pick(string text, int index) => Do($"pick {Find(text, "picker", "numberpick").Number} {index}");
 
-        public string Date(string text, DateTime date) => Do($"date {Find(text, "date", "datepick").Number} {date:yyyy-MM-dd}");
-
         public string Answer(string text) => Do("answer " + text);
 
         public string Back() => Do("back");

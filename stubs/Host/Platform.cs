@@ -79,7 +79,7 @@ namespace Host
 
             public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage();
 
-            public void OpenUriAction(Uri uri) => Console.WriteLine("device: open " + uri);
+            public void OpenUriAction(Uri uri) => Xamarin.Essentials.Launcher.OpenAsync(uri.ToString());
 
             public void StartTimer(TimeSpan interval, Func<bool> callback)
             {
@@ -105,15 +105,10 @@ namespace Host
             public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(Size.Zero);
         }
 
-        /// <summary>The app's isolated storage (UriImageSource's image cache): a folder under the data folder.</summary>
+        /// <summary>The app's isolated storage (UriImageSource's image cache): a folder under the app's data directory.</summary>
         sealed class IsolatedStorage : IIsolatedStorageFile
         {
-            static string Full(string path)
-            {
-                var data = Environment.GetEnvironmentVariable("GALBENOR_DATA");
-                var root = Path.Combine(string.IsNullOrEmpty(data) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalbeNor") : data, "IsolatedStorage");
-                return Path.Combine(root, path);
-            }
+            static string Full(string path) => Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "IsolatedStorage", path);
 
             public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
 
@@ -140,14 +135,16 @@ namespace Host
             }
         }
 
-        // A 1080 x 1920 phone at density 2.75.
+        // The screen that Xamarin.Essentials' DeviceDisplay reports.
         sealed class PhoneInfo : DeviceInfo
         {
-            public override Size PixelScreenSize => new Size(1080, 1920);
+            static readonly Xamarin.Essentials.DisplayInfo Display = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo;
 
-            public override Size ScaledScreenSize => new Size(1080 / 2.75, 1920 / 2.75);
+            public override Size PixelScreenSize => new Size(Display.Width, Display.Height);
 
-            public override double ScalingFactor => 2.75;
+            public override Size ScaledScreenSize => new Size(Display.Width / Display.Density, Display.Height / Display.Density);
+
+            public override double ScalingFactor => Display.Density;
         }
 
         sealed class SystemResources : ISystemResourcesProvider

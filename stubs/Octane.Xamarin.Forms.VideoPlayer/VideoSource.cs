@@ -1,4 +1,5 @@
-// Stand-in for VideoSource of the Octane.Xamarin.Forms.VideoPlayer package: names the video to play.
+// Stand-in for VideoSource of the Octane.Xamarin.Forms.VideoPlayer package: the video to play. Nothing is decoded,
+// so only its presence counts.
 using System;
 using System.Reflection;
 
@@ -6,15 +7,9 @@ namespace Octane.Xamarin.Forms.VideoPlayer
 {
     public class VideoSource
     {
-        private VideoSource(string resource)
+        private VideoSource()
         {
-            Resource = resource;
         }
-
-        /// <summary>
-        /// The manifest name of the embedded video.
-        /// </summary>
-        public string Resource { get; }
 
         /// <summary>
         /// A video embedded in assembly. Throws when the assembly has no such resource.
@@ -24,7 +19,7 @@ namespace Octane.Xamarin.Forms.VideoPlayer
             if (assembly.GetManifestResourceInfo(resource) == null)
                 throw new ArgumentException($"{assembly.GetName().Name} has no embedded resource {resource}.", nameof(resource));
 
-            return new VideoSource(resource);
+            return new VideoSource();
         }
     }
 }

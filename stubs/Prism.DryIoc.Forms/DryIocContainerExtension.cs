@@ -14,7 +14,6 @@ namespace Prism.DryIoc
         {
             public Type Type;
             public object Instance;
-            public bool IsSingleton;
         }
 
         static readonly (Type Type, object Instance)[] NoParameters = new (Type, object)[0];
@@ -25,11 +24,6 @@ namespace Prism.DryIoc
         public IContainerRegistry RegisterInstance(Type type, object instance)
         {
             return Add(type, null, new Registration { Instance = instance });
-        }
-
-        public IContainerRegistry RegisterSingleton(Type from, Type to)
-        {
-            return Add(from, null, new Registration { Type = to, IsSingleton = true });
         }
 
         public IContainerRegistry Register(Type from, Type to)
@@ -66,15 +60,7 @@ namespace Prism.DryIoc
         object Resolve(Type type, string name, (Type Type, object Instance)[] parameters)
         {
             if (_registrations.TryGetValue((type, name), out var registration))
-            {
-                if (registration.Instance != null)
-                    return registration.Instance;
-
-                var instance = Construct(registration.Type, parameters);
-                if (registration.IsSingleton)
-                    registration.Instance = instance;
-                return instance;
-            }
+                return registration.Instance ?? Construct(registration.Type, parameters);
 
             if (name != null)
                 throw new KeyNotFoundException($"Nothing is registered as '{name}'.");

@@ -5,10 +5,6 @@ namespace Prism.DryIoc
 {
     public abstract class PrismApplication : PrismApplicationBase
     {
-        protected PrismApplication() : base(null)
-        {
-        }
-
         protected PrismApplication(IPlatformInitializer initializer) : base(initializer)
         {
         }

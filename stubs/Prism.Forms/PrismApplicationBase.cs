@@ -10,10 +10,6 @@ namespace Prism
 {
     public abstract class PrismApplicationBase : Application
     {
-        protected PrismApplicationBase() : this(null)
-        {
-        }
-
         /// <summary>
         /// Sets up the container (ContainerLocator), registers the navigation and dialog services, runs
         /// platformInitializer?.RegisterTypes, RegisterTypes and OnInitialized, all before the derived constructor's body.
@@ -27,10 +23,9 @@ namespace Prism
                 ? container.Resolve(type, (typeof(INavigationService), XamlNavigation.GetNavigationService(page)))
                 : container.Resolve(type));
 
-            container.RegisterInstance(typeof(IContainerExtension), container);
             container.RegisterInstance(typeof(IContainerProvider), container);
             container.Register(typeof(INavigationService), typeof(PageNavigationService));
-            container.RegisterSingleton(typeof(IPageDialogService), typeof(PageDialogService));
+            container.RegisterInstance(typeof(IPageDialogService), new PageDialogService());
             platformInitializer?.RegisterTypes(container);
             RegisterTypes(container);
 

@@ -22,20 +22,12 @@ public static class Cse
             }
         });
 
-        api.MapGet("/fao", (HttpContext context) => {
-            lock (store) {
-                int? round = store.RoundOf(context.Request);
-                return round == null ? Results.NotFound() : Results.Ok(store.AcceptedUser(StandInServer.Me(context), round.Value));
-            }
-        });
+        api.MapGet("/fao", (HttpContext context) =>
+            store.InRound(context, false, (me, round, state) => Results.Ok(store.AcceptedUser(me, round))));
 
         // Accepted -> Confirmed, keeping the confirmed name, address and language.
-        api.MapPost("/fao/confirm", (HttpContext context, JsonObject body) => {
-            lock (store) {
-                int? round = store.RoundOf(context.Request);
-                if (round == null)
-                    return Results.NotFound();
-                RoundState state = StandInServer.Me(context).In(round.Value);
+        api.MapPost("/fao/confirm", (HttpContext context, JsonObject body) =>
+            store.InRound(context, false, (me, round, state) => {
                 if (state.Status != AcceptedUserStatus.Accepted)
                     return Results.Conflict();
                 state.Info = new JsonObject();
@@ -43,32 +35,21 @@ public static class Cse
                     state.Info[key] = (string)body[key];
                 state.Status = AcceptedUserStatus.Confirmed;
                 return Results.Ok();
-            }
-        });
+            }));
 
         // The SMTA text for the assigned material, as raw HTML.
-        api.MapGet("/smta", (HttpContext context) => {
-            lock (store) {
-                int? round = store.RoundOf(context.Request);
-                if (round == null)
-                    return Results.NotFound();
-                RoundState state = StandInServer.Me(context).In(round.Value);
+        api.MapGet("/smta", (HttpContext context) =>
+            store.InRound(context, false, (me, round, state) => {
                 if (state.Status != AcceptedUserStatus.Assigned)
                     return Results.Conflict();
                 return Results.Content(store.Start.Smta.Replace("{material}", System.Net.WebUtility.HtmlEncode(state.AssignedMaterial)), "text/html");
-            }
-        });
+            }));
 
         // Assigned -> Done; the text/plain body is the assigned material. A receiver's accepted
         // exchange moves on to SMTAAccepted.
         api.MapPost("/smta/confirm", async (HttpContext context) => {
             string material = (await new StreamReader(context.Request.Body).ReadToEndAsync()).Trim();
-            lock (store) {
-                int? round = store.RoundOf(context.Request);
-                if (round == null)
-                    return Results.NotFound();
-                Account me = StandInServer.Me(context);
-                RoundState state = me.In(round.Value);
+            return store.InRound(context, false, (me, round, state) => {
                 if (state.Status != AcceptedUserStatus.Assigned)
                     return Results.Conflict();
                 if (material != state.AssignedMaterial?.Trim())
@@ -78,18 +59,13 @@ public static class Cse
                 if (exchange != null && exchange.Status == SeedExchangeStatus.Accepted)
                     exchange.Status = SeedExchangeStatus.SMTAAccepted;
                 return Results.Ok();
-            }
+            });
         });
 
         // A Confirmed seed-exchange participant with no exchange sows the samples of their last round
         // instead: Confirmed -> Done.
-        api.MapPost("/fao/startwithold", (HttpContext context) => {
-            lock (store) {
-                int? round = store.RoundOf(context.Request);
-                if (round == null)
-                    return Results.NotFound();
-                Account me = StandInServer.Me(context);
-                RoundState state = me.In(round.Value);
+        api.MapPost("/fao/startwithold", (HttpContext context) =>
+            store.InRound(context, false, (me, round, state) => {
                 if (state.Status != AcceptedUserStatus.Confirmed || state.Procedure != Procedure.SeedExchange || store.ExchangeOf(me) != null)
                     return Results.Conflict();
                 RoundState last = me.Rounds.Where(r => r.Key < round && r.Value.SampleIds.Count > 0).OrderByDescending(r => r.Key).Select(r => r.Value).FirstOrDefault();
@@ -99,8 +75,7 @@ public static class Cse
                 state.AssignedMaterial = last.AssignedMaterial;
                 state.Status = AcceptedUserStatus.Done;
                 return Results.Ok();
-            }
-        });
+            }));
 
         app.MapGet("/prod/register/available", () => {
             lock (store) {
@@ -169,30 +144,32 @@ public static class Cse
             }
         });
 
-        api.MapPut("/register", (HttpContext context, JsonObject body) => {
-            lock (store) {
-                Registration registration = RegistrationOf(store, StandInServer.Me(context));
-                if (!store.Start.Registration.Running)
-                    return Results.StatusCode(403);
-                if (!IsRegistered(registration))
-                    return Results.NotFound();
-                registration.Data = (JsonObject)body.DeepClone();
-                registration.Data["round"] = store.Start.Registration.Round;
-                return Results.Ok();
-            }
-        });
+        api.MapPut("/register", (HttpContext context, JsonObject body) => OnRegistration(store, context, registration => {
+            registration.Data = (JsonObject)body.DeepClone();
+            registration.Data["round"] = store.Start.Registration.Round;
+            return Results.Ok();
+        }));
 
-        api.MapDelete("/register", (HttpContext context) => {
-            lock (store) {
-                Registration registration = RegistrationOf(store, StandInServer.Me(context));
-                if (!store.Start.Registration.Running)
-                    return Results.StatusCode(403);
-                if (!IsRegistered(registration))
-                    return Results.NotFound();
-                registration.Status = CSERegistrationStatus.Revoked;
-                return Results.Ok();
-            }
-        });
+        api.MapDelete("/register", (HttpContext context) => OnRegistration(store, context, registration => {
+            registration.Status = CSERegistrationStatus.Revoked;
+            return Results.Ok();
+        }));
+    }
+
+    /// <summary>
+    /// Runs a change on the caller's registration: 403 while the registration window is closed, 404
+    /// when they are not registered.
+    /// </summary>
+    static IResult OnRegistration(Store store, HttpContext context, Func<Registration, IResult> change)
+    {
+        lock (store) {
+            Registration registration = RegistrationOf(store, StandInServer.Me(context));
+            if (!store.Start.Registration.Running)
+                return Results.StatusCode(403);
+            if (!IsRegistered(registration))
+                return Results.NotFound();
+            return change(registration);
+        }
     }
 
     /// <summary>

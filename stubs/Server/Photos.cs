@@ -1,5 +1,5 @@
 // The stand-in for the app's servers: photos (the api root /prod), the signed upload URL and the
-// uploaded files (/s3/...), the news feed, the contact email and the small api pages.
+// uploaded files (/s3/...), the news feed and the contact email.
 using System.Text.Json.Nodes;
 
 namespace StandIn.Server;
@@ -19,8 +19,7 @@ public static class Photos
         api.MapPost("", (HttpContext context, JsonObject body) => {
             lock (store) {
                 JsonObject photo = new JsonObject { ["title"] = null, ["url"] = null, ["tags"] = new JsonArray(), ["description"] = null, ["meta"] = new JsonArray() };
-                foreach (var field in Fields(body))
-                    photo[field.Key] = field.Value?.DeepClone();
+                SetFields(photo, body);
                 photo["id"] = Store.NewId(8);
                 photo["creationTime"] = DateTime.UtcNow;
                 photo["user"] = StandInServer.Me(context).Id;
@@ -29,30 +28,15 @@ public static class Photos
             }
         });
 
-        api.MapPut("/{id}", (HttpContext context, string id, JsonObject body) => {
-            lock (store) {
-                JsonObject photo = store.Photos.FirstOrDefault(p => (string)p["id"] == id);
-                if (photo == null)
-                    return Results.NotFound();
-                if ((string)photo["user"] != StandInServer.Me(context).Id)
-                    return Results.StatusCode(403);
-                foreach (var field in Fields(body))
-                    photo[field.Key] = field.Value?.DeepClone();
-                return Results.Ok(photo.DeepClone());
-            }
-        });
+        api.MapPut("/{id}", (HttpContext context, string id, JsonObject body) => OnOwnPhoto(store, context, id, photo => {
+            SetFields(photo, body);
+            return Results.Ok(photo.DeepClone());
+        }));
 
-        api.MapDelete("/{id}", (HttpContext context, string id) => {
-            lock (store) {
-                JsonObject photo = store.Photos.FirstOrDefault(p => (string)p["id"] == id);
-                if (photo == null)
-                    return Results.NotFound();
-                if ((string)photo["user"] != StandInServer.Me(context).Id)
-                    return Results.StatusCode(403);
-                store.Photos.Remove(photo);
-                return Results.Ok();
-            }
-        });
+        api.MapDelete("/{id}", (HttpContext context, string id) => OnOwnPhoto(store, context, id, photo => {
+            store.Photos.Remove(photo);
+            return Results.Ok();
+        }));
 
         // The body is the raw URL, not JSON: the app uses it verbatim.
         api.MapGet("/upload", (HttpRequest request) => {
@@ -97,29 +81,35 @@ public static class Photos
             return Results.Ok();
         });
 
-        app.MapGet("/prod/versioncheck", (string version) =>
-            Results.Ok(new JsonObject {
-                ["NeedsUpdate"] = Version.TryParse(version, out Version have) && Version.TryParse(store.Start.AppVersion, out Version latest) && have < latest,
-                ["UpdateUrl"] = store.Start.UpdateUrl
-            }));
-
-        api.MapGet("/sowing/questionnaire/{language}", (string language) => store.Start.Questionnaire ? Results.Ok() : Results.NotFound());
-
         app.MapGet("/prod/user/account_delete_page", () =>
             Results.Content("<html><body><h1>Delete your account</h1><p>Write to the organisers from the app's contact page to have your account deleted.</p></body></html>", "text/html"));
     }
 
     /// <summary>
-    /// The photo fields a participant sets and the body carries; id, creationTime and user are the
-    /// server's.
+    /// Copies into photo the fields a participant sets that the body carries; id, creationTime and
+    /// user are the server's.
     /// </summary>
-    static JsonObject Fields(JsonObject body)
+    static void SetFields(JsonObject photo, JsonObject body)
     {
-        JsonObject photo = new JsonObject();
         foreach (string key in new[] { "title", "url", "tags", "description", "meta" }) {
             if (body.ContainsKey(key))
                 photo[key] = body[key]?.DeepClone();
         }
-        return photo;
+    }
+
+    /// <summary>
+    /// Runs a change on the caller's photo with this id: 404 when there is none, 403 when it is
+    /// someone else's.
+    /// </summary>
+    static IResult OnOwnPhoto(Store store, HttpContext context, string id, Func<JsonObject, IResult> change)
+    {
+        lock (store) {
+            JsonObject photo = store.Photos.FirstOrDefault(p => (string)p["id"] == id);
+            if (photo == null)
+                return Results.NotFound();
+            if ((string)photo["user"] != StandInServer.Me(context).Id)
+                return Results.StatusCode(403);
+            return change(photo);
+        }
     }
 }

@@ -22,7 +22,8 @@ public static class StandInServer
     public static WebApplication Create(string[] args, string startDataPath = null)
     {
         WebApplicationBuilder builder = WebApplication.CreateBuilder(new WebApplicationOptions {
-            Args = args,
+            // There is no appsettings file to reload, so no file watcher (one each, for a server per test).
+            Args = args.Append("--hostBuilder:reloadConfigOnChange=false").ToArray(),
             ContentRootPath = AppContext.BaseDirectory
         });
         builder.Logging.SetMinimumLevel(LogLevel.Warning);

@@ -70,26 +70,11 @@ public static class Sowing
     {
         RouteGroupBuilder api = StandInServer.Secured(app, store, "/prod/sowing");
 
-        // Runs a handler on the participant's state for the round the URL names (404 when it names
-        // none); writes are refused (403) for a round that takes no data.
-        IResult InRound(HttpContext context, bool writes, Func<Account, int, RoundState, IResult> handler)
-        {
-            lock (store) {
-                int? round = store.RoundOf(context.Request);
-                if (round == null)
-                    return Results.NotFound();
-                if (writes && !store.FindRound(round.Value).CanSendData)
-                    return Results.StatusCode(403);
-                Account me = StandInServer.Me(context);
-                return handler(me, round.Value, me.In(round.Value));
-            }
-        }
-
         api.MapGet("/skill", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => Results.Ok(new { skillLevel = state.Skill })));
+            store.InRound(context, false, (me, round, state) => Results.Ok(new { skillLevel = state.Skill })));
 
         api.MapPost("/skill", (HttpContext context, JsonObject body) =>
-            InRound(context, false, (me, round, state) => {
+            store.InRound(context, false, (me, round, state) => {
                 if (!TryInt(body["skillLevel"], out int level) || !Enum.IsDefined(typeof(SkillLevel), level))
                     return Results.BadRequest();
                 state.Skill = (SkillLevel)level;
@@ -99,10 +84,10 @@ public static class Sowing
         // Every sample the participant has had up to this round: the choice for multi-round sowing
         // and for offering leftovers.
         api.MapGet("/beans/all", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => Results.Ok(Candidates(store, me, round))));
+            store.InRound(context, false, (me, round, state) => Results.Ok(Candidates(store, me, round))));
 
         api.MapGet("/layout", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => Results.Ok(new {
+            store.InRound(context, false, (me, round, state) => Results.Ok(new {
                 layout = state.Layout,
                 beansPerPlot = state.BeansPerPlot,
                 nPlot = state.NPlot,
@@ -113,7 +98,7 @@ public static class Sowing
 
         // A new layout: SixPlot has 6 plots, the others 12; the design starts empty.
         api.MapPost("/layout", (HttpContext context, JsonObject body) =>
-            InRound(context, true, (me, round, state) => {
+            store.InRound(context, true, (me, round, state) => {
                 if (!TryInt(body["layout"], out int layout) || !Enum.IsDefined(typeof(PlotLayout), layout)
                     || !TryInt(body["beansPerPlot"], out int beans) || (beans != -1 && (beans < 1 || beans > 6)))
                     return Results.BadRequest();
@@ -125,7 +110,7 @@ public static class Sowing
             }));
 
         api.MapPost("/layout/enabledbeans", (HttpContext context, JsonArray body) =>
-            InRound(context, true, (me, round, state) => {
+            store.InRound(context, true, (me, round, state) => {
                 List<string> candidates = Candidates(store, me, round).Select(b => b.SampleId).ToList();
                 List<string> enabled = body.Select(b => (string)b?["sampleId"]).ToList();
                 if (enabled.Any(s => !candidates.Contains(s)))
@@ -136,7 +121,7 @@ public static class Sowing
 
         // Only "assignments" counts: one enabled sample per plot. The layout is then confirmed.
         api.MapPost("/layout/assignments", (HttpContext context, JsonObject body) =>
-            InRound(context, true, (me, round, state) => {
+            store.InRound(context, true, (me, round, state) => {
                 if (state.NPlot == 0)
                     return Results.Conflict();
                 List<string> assignments = (body["assignments"] as JsonArray)?.Select(a => (string)a).ToList();
@@ -150,7 +135,7 @@ public static class Sowing
 
         // Every key is present; empty dictionaries are {}.
         api.MapGet("/data", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => {
+            store.InRound(context, false, (me, round, state) => {
                 JsonObject data = new JsonObject();
                 foreach (string key in DictionaryKeys)
                     data[key] = state.Data[key]?.DeepClone() ?? new JsonObject();
@@ -161,7 +146,7 @@ public static class Sowing
 
         // Partial: what is not null is merged in (per plot for the dictionaries); nothing is cleared.
         api.MapPost("/data", (HttpContext context, JsonObject body) =>
-            InRound(context, true, (me, round, state) => {
+            store.InRound(context, true, (me, round, state) => {
                 foreach (var field in body) {
                     string key = DictionaryKeys.Concat(FlagKeys).FirstOrDefault(k => string.Equals(k, field.Key, StringComparison.OrdinalIgnoreCase));
                     if (key == null || field.Value == null)
@@ -186,7 +171,7 @@ public static class Sowing
 
         // Derived from the stored data.
         api.MapGet("/data/status", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => {
+            store.InRound(context, false, (me, round, state) => {
                 JsonObject status = new JsonObject();
                 foreach (var flag in StatusFlags)
                     status[flag.Key] = flag.Value.Any(key => state.Data[key] is JsonObject entries && entries.Any(e => e.Value != null));
@@ -194,10 +179,10 @@ public static class Sowing
             }));
 
         api.MapGet("/rankings", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => Results.Ok(state.Rankings)));
+            store.InRound(context, false, (me, round, state) => Results.Ok(state.Rankings)));
 
         api.MapPost("/rankings", (HttpContext context, [Microsoft.AspNetCore.Mvc.FromBody] List<int> body) =>
-            InRound(context, true, (me, round, state) => {
+            store.InRound(context, true, (me, round, state) => {
                 if (body.Count != 6 || body.Distinct().Count() != 6 || body.Any(r => r < 1 || r > 6))
                     return Results.BadRequest();
                 state.Rankings = body.ToList();
@@ -206,11 +191,11 @@ public static class Sowing
 
         // The samples of the received package to validate, and whether it is already validated.
         api.MapGet("/status", (HttpContext context) =>
-            InRound(context, false, (me, round, state) => Results.Ok(new { sampleIds = state.SampleIds, validated = state.Validation != null })));
+            store.InRound(context, false, (me, round, state) => Results.Ok(new { sampleIds = state.SampleIds, validated = state.Validation != null })));
 
         // Validating the package (409 the second time); an exchanged package is then Received.
         api.MapPost("/status", (HttpContext context, JsonObject body) =>
-            InRound(context, false, (me, round, state) => {
+            store.InRound(context, false, (me, round, state) => {
                 if (state.Validation != null)
                     return Results.Conflict();
                 if (body["arrivedInGoodConditions"] == null || body["samplePhotos"] is not JsonArray photos

@@ -22,9 +22,6 @@ public class StartData
     public List<JsonObject> News { get; set; } = new();
     public List<Sample> Samples { get; set; } = new();
     public string Smta { get; set; } = "";
-    public string AppVersion { get; set; } = "1.0";
-    public string UpdateUrl { get; set; } = "";
-    public bool Questionnaire { get; set; }
 }
 
 public class Round
@@ -171,6 +168,23 @@ public class Store
             return null;
         }
         return FindRound(number) == null ? null : number;
+    }
+
+    /// <summary>
+    /// Runs a handler on the caller's state for the round the URL names (404 when it names none);
+    /// writes are refused (403) for a round that takes no data.
+    /// </summary>
+    public IResult InRound(HttpContext context, bool writes, Func<Account, int, RoundState, IResult> handler)
+    {
+        lock (this) {
+            int? round = RoundOf(context.Request);
+            if (round == null)
+                return Results.NotFound();
+            if (writes && !FindRound(round.Value).CanSendData)
+                return Results.StatusCode(403);
+            Account me = StandInServer.Me(context);
+            return handler(me, round.Value, me.In(round.Value));
+        }
     }
 
     public Sample FindSample(string sampleId) => Start.Samples.FirstOrDefault(s => s.SampleId == sampleId);

@@ -13,20 +13,12 @@ namespace Xamarin.Essentials
 
     public sealed class DevicePlatform
     {
-        private readonly string _name;
-
-        private DevicePlatform(string name)
+        private DevicePlatform()
         {
-            _name = name;
         }
 
-        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
+        public static DevicePlatform Android { get; } = new DevicePlatform();
 
-        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
-
-        public override string ToString()
-        {
-            return _name;
-        }
+        public static DevicePlatform iOS { get; } = new DevicePlatform();
     }
 }

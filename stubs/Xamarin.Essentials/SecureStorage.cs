@@ -25,11 +25,6 @@ namespace Xamarin.Essentials
             return Task.CompletedTask;
         }
 
-        public static bool Remove(string key)
-        {
-            return _file.Remove(key);
-        }
-
         public static void RemoveAll()
         {
             _file.RemoveAll();

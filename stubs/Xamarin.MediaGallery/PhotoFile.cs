@@ -13,26 +13,9 @@ namespace NativeMedia
             _path = path;
         }
 
-        public string NameWithoutExtension => Path.GetFileNameWithoutExtension(_path);
-
-        public string Extension => Path.GetExtension(_path).TrimStart('.');
-
-        public string ContentType
-        {
-            get
-            {
-                var extension = Extension.ToLowerInvariant();
-                return extension == "jpg" || extension == "jpeg" ? "image/jpeg" : "image/" + extension;
-            }
-        }
-
         public Task<Stream> OpenReadAsync()
         {
             return Task.FromResult<Stream>(File.OpenRead(_path));
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

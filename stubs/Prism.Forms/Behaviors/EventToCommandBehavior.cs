@@ -12,8 +12,6 @@ namespace Prism.Behaviors
 
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
 
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(EventToCommandBehavior));
-
         public static readonly BindableProperty EventArgsParameterPathProperty = BindableProperty.Create(nameof(EventArgsParameterPath), typeof(string), typeof(EventToCommandBehavior));
 
         VisualElement _associatedObject;
@@ -32,14 +30,7 @@ namespace Prism.Behaviors
             set => SetValue(CommandProperty, value);
         }
 
-        /// <summary>Passed to the command when set; else the value at EventArgsParameterPath, else the event args.</summary>
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
-        }
-
-        /// <summary>A property path into the event args, dotted for nested properties, e.g. "Item.Url".</summary>
+        /// <summary>The command's parameter: a property path into the event args, dotted for nested properties, e.g. "Item.Url".</summary>
         public string EventArgsParameterPath
         {
             get => (string)GetValue(EventArgsParameterPathProperty);
@@ -81,18 +72,9 @@ namespace Prism.Behaviors
             if (command == null)
                 return;
 
-            var parameter = CommandParameter;
-            if (parameter == null && !string.IsNullOrEmpty(EventArgsParameterPath))
-            {
-                object value = eventArgs;
-                foreach (var propertyName in EventArgsParameterPath.Split('.'))
-                    value = value?.GetType().GetRuntimeProperty(propertyName)?.GetValue(value);
-                parameter = value;
-            }
-            else if (parameter == null)
-            {
-                parameter = eventArgs;
-            }
+            object parameter = eventArgs;
+            foreach (var propertyName in EventArgsParameterPath.Split('.'))
+                parameter = parameter?.GetType().GetRuntimeProperty(propertyName)?.GetValue(parameter);
 
             if (command.CanExecute(parameter))
                 command.Execute(parameter);

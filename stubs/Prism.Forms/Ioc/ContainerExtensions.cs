@@ -10,16 +10,6 @@ namespace Prism.Ioc
             return containerRegistry.RegisterInstance(typeof(TInterface), instance);
         }
 
-        public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry containerRegistry) where TTo : TFrom
-        {
-            return containerRegistry.Register(typeof(TFrom), typeof(TTo));
-        }
-
-        public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry containerRegistry) where TTo : TFrom
-        {
-            return containerRegistry.RegisterSingleton(typeof(TFrom), typeof(TTo));
-        }
-
         /// <summary>Makes the page reachable by navigation under name (default: the class name).</summary>
         public static void RegisterForNavigation<TView>(this IContainerRegistry containerRegistry, string name = null)
         {

@@ -3,14 +3,12 @@ namespace Prism.Ioc
 {
     public static class ContainerLocator
     {
-        public static IContainerExtension Current { get; private set; }
-
-        public static IContainerProvider Container => Current;
+        public static IContainerProvider Container { get; private set; }
 
         /// <summary>Called by the application base; a later application replaces the container of an earlier one.</summary>
         public static void SetContainerExtension(IContainerExtension container)
         {
-            Current = container;
+            Container = container;
         }
     }
 }

@@ -7,8 +7,6 @@ namespace Prism.Ioc
     {
         IContainerRegistry RegisterInstance(Type type, object instance);
 
-        IContainerRegistry RegisterSingleton(Type from, Type to);
-
         IContainerRegistry Register(Type from, Type to);
 
         IContainerRegistry Register(Type from, Type to, string name);

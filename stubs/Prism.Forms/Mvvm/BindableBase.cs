@@ -13,12 +13,7 @@ namespace Prism.Mvvm
         /// <summary>Stores value and raises PropertyChanged; returns false when the value was already there.</summary>
         protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
         {
-            if (EqualityComparer<T>.Default.Equals(storage, value))
-                return false;
-
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
+            return SetProperty(ref storage, value, null, propertyName);
         }
 
         /// <summary>As above, and calls onChanged after storing a new value, before PropertyChanged.</summary>
@@ -35,12 +30,7 @@ namespace Prism.Mvvm
 
         protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
         {
-            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
-        }
-
-        protected virtual void OnPropertyChanged(PropertyChangedEventArgs args)
-        {
-            PropertyChanged?.Invoke(this, args);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -24,21 +24,10 @@ namespace Prism.Mvvm
         /// <summary>Creates the view's view model and hands both to setDataContext; does nothing when the view has none.</summary>
         public static void AutoWireViewModelChanged(object view, Action<object, object> setDataContext)
         {
-            var viewModelType = GetViewModelType(view.GetType());
-            if (viewModelType == null)
+            if (!_viewModelTypes.TryGetValue(view.GetType().ToString(), out var viewModelType))
                 return;
 
             setDataContext(view, _viewModelFactory(view, viewModelType));
-        }
-
-        /// <summary>A registered view model, else by convention: X.Views.YPage -> X.ViewModels.YPageViewModel in the same assembly.</summary>
-        static Type GetViewModelType(Type viewType)
-        {
-            if (_viewModelTypes.TryGetValue(viewType.ToString(), out var registered))
-                return registered;
-
-            var viewModelName = viewType.FullName.Replace(".Views.", ".ViewModels.") + (viewType.Name.EndsWith("View") ? "Model" : "ViewModel");
-            return viewType.Assembly.GetType(viewModelName);
         }
     }
 }

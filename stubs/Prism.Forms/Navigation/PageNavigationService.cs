@@ -2,6 +2,7 @@
 // lifecycle calls in Prism's order and never throws: a failure is returned and written to Console.Error.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Prism.Common;
 using Prism.Ioc;
@@ -92,7 +93,7 @@ namespace Prism.Navigation
                 {
                     var mainPage = Application.Current?.MainPage;
                     var modalStack = mainPage?.Navigation.ModalStack;
-                    if (modalStack == null || !Contains(modalStack, PageUtilities.GetRootPage(page)))
+                    if (modalStack == null || !modalStack.Contains(PageUtilities.GetRootPage(page)))
                         throw new InvalidOperationException($"{page.GetType().Name} has no page to go back to.");
 
                     removedPage = modalStack[modalStack.Count - 1];
@@ -226,18 +227,10 @@ namespace Prism.Navigation
         {
             var mainPage = Application.Current?.MainPage;
             var root = PageUtilities.GetRootPage(from);
-            if (mainPage == null || (root != mainPage && !Contains(mainPage.Navigation.ModalStack, root)))
+            if (mainPage == null || (root != mainPage && !mainPage.Navigation.ModalStack.Contains(root)))
                 throw new InvalidOperationException($"{page.GetType().Name} can't be shown modally from {from.GetType().Name}, which is not shown.");
 
             await mainPage.Navigation.PushModalAsync(page);
-        }
-
-        static bool Contains(IReadOnlyList<Page> pages, Page page)
-        {
-            foreach (var item in pages)
-                if (item == page)
-                    return true;
-            return false;
         }
 
         static INavigationResult Failed(string name, Exception exception)
