@@ -77,7 +77,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels
             };
 
             IsBusy = true;
-            await NavigationService.NavigateAsync("NavigationPage/WebViewPage", ("url", url), ("title", title), ("user", User));
+            await NavigationService.NavigateAsync("NavigationPage/WebViewPage", ("url", url), ("title", title));
             IsBusy = false;
         });
 

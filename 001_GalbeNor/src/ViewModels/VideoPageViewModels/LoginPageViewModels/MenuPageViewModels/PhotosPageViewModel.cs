@@ -20,7 +20,6 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
     {
         User _user;
         Filter _filter = new Filter();
-        List<Photo> _photos = new List<Photo>();
 
         List<Photo> _currentPhotos;
         public List<Photo> CurrentPhotos
@@ -108,8 +107,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
 
             if (response.IsSuccessful)
             {
-                _photos = response.Result ?? new List<Photo>();
-                CurrentPhotos = _photos.Where(IsInFilter).ToList();
+                CurrentPhotos = (response.Result ?? new List<Photo>()).Where(IsInFilter).ToList();
             }
             else if (response.Status.IsFromError)
             {

@@ -58,7 +58,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             {
                 IsBusy = true;
                 NavigationParameters parameters = new NavigationParameters();
-                parameters.Add("url", "https://service.example/prod" +
+                parameters.Add("url", Helpers.Constants.Strings.ServerBaseUrl +
                                       $"{TutorialPath}" +
                                       $"{CultureInfo.InstalledUICulture.TwoLetterISOLanguageName}");
                 parameters.Add("title", AppResources.TUTORIAL);
@@ -135,26 +135,29 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
 
         /// <summary>
         /// One row per plot of the layout, numbered from 1, holding the values stored for that plot
-        /// number. A plot without a variety, or whose plants are recorded dead, can't be edited,
-        /// except on the plant death page, where the death itself can be corrected. The re-sown
-        /// plots' emergence page takes only the plots with a re-sowing date.
+        /// number; IsRowEditable decides which rows can be edited.
         /// </summary>
         protected virtual void PopulateDataRows(SowingLayout layout, SowingData data)
         {
-            bool deathPage = this is PlantDeathPageViewModel;
-            bool reEmergencePage = this is ReEmergencePageViewModel;
             List<DataRowVM> rows = new List<DataRowVM>();
             List<string> assignments = layout?.Assignments ?? new List<string>();
             for (int i = 0; i < assignments.Count; i++)
             {
                 DataRowVM row = new DataRowVM(DialogService) { Plot = i + 1, Variety = assignments[i] };
                 row.Exchange(data, true);
-                row.Editable = !string.IsNullOrEmpty(row.Variety) && (deathPage || row.PlantDeathDead != true)
-                               && (!reEmergencePage || data.ResowingDates?.ContainsKey(row.Plot) == true);
+                row.Editable = IsRowEditable(row, data);
                 rows.Add(row);
             }
 
             DataRows = rows;
+        }
+
+        /// <summary>
+        /// A plot without a variety, or whose plants are recorded dead, can't be edited.
+        /// </summary>
+        protected virtual bool IsRowEditable(DataRowVM row, SowingData data)
+        {
+            return !string.IsNullOrEmpty(row.Variety) && row.PlantDeathDead != true;
         }
 
         /// <summary>

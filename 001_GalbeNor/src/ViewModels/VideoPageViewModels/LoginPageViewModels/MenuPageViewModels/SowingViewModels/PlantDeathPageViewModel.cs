@@ -84,6 +84,18 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             return true;
         }
 
+        /// <summary>
+        /// <see cref="DataSendingBaseViewModel"/> override: a plot recorded dead stays editable here,
+        /// so the death itself can be corrected.
+        /// </summary>
+        /// <param name="row">Row to be checked.</param>
+        /// <param name="data">Stored data.</param>
+        /// <returns>True when the plot has a variety.</returns>
+        protected override bool IsRowEditable(DataRowVM row, SowingData data)
+        {
+            return !string.IsNullOrEmpty(row.Variety);
+        }
+
         #endregion
     }
 }

@@ -69,5 +69,14 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             // Reached when at least one of the image and the date is given.
             return true;
         }
+
+        /// <summary>
+        /// Only the re-sown plots, those with a re-sowing date, can be edited.
+        /// </summary>
+        /// <param name="row">Row to be checked.</param>
+        /// <param name="data">Stored data.</param>
+        /// <returns>Boolean value which indicates whether the row can be edited.</returns>
+        protected override bool IsRowEditable(DataRowVM row, SowingData data) =>
+            base.IsRowEditable(row, data) && data.ResowingDates?.ContainsKey(row.Plot) == true;
     }
 }
