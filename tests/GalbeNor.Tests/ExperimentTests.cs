@@ -1,69 +1,19 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
-using System.Text.Json;
 using Host;
-using SkiaSharp;
 using Xunit;
 
 namespace GalbeNor.Tests
 {
     public class ExperimentTests : PhoneTest
     {
-        const string Ada = "ada@example.org";
-
-        /// <summary>An account the organisers have moved on with their admin calls, signed in; the news page's prompt answered.</summary>
+        /// <summary>An account the organisers have moved on with their admin calls, signed in.</summary>
         Phone SignedIn(params (string path, object body)[] organisers)
         {
             CreateAccount(Ada);
             foreach (var (path, body) in organisers)
                 Post(path, body);
-            var phone = SignIn(Ada);
-            if (phone.Dialog != null)
-                phone.Answer("OK");
-            return phone;
+            return SignIn(Ada);
         }
-
-        static string Menu(Phone phone, string item)
-        {
-            phone.Tap("menu_icon");
-            return phone.Tap(item);
-        }
-
-        /// <summary>A call to the api as Ada, with a token of her own.</summary>
-        string AsAda(HttpMethod method, string path, object body = null)
-        {
-            var login = Server.PostAsync("/oauth/token", new FormUrlEncodedContent(new Dictionary<string, string> { ["username"] = Ada, ["password"] = "Beans-2024" })).Result;
-            var request = new HttpRequestMessage(method, path) { Content = body == null ? null : JsonContent.Create(body) };
-            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", login.Content.ReadFromJsonAsync<JsonElement>().Result.GetProperty("access_token").GetString());
-            return Server.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
-
-        /// <summary>The photo the phone's camera takes: a tiny JPEG.</summary>
-        void Camera()
-        {
-            var path = Path.Combine(DataFolder, "sample.jpg");
-            Directory.CreateDirectory(DataFolder);
-            using (var bitmap = new SKBitmap(8, 8))
-            {
-                bitmap.Erase(SKColors.SaddleBrown);
-                File.WriteAllBytes(path, SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 80).ToArray());
-            }
-            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", path);
-        }
-
-        /// <summary>Picks the item named name in the picker titled title.</summary>
-        static void Pick(Phone phone, string title, string name)
-        {
-            var list = phone.Find(title, "picker").Text;
-            phone.Pick(title, list.Substring(list.LastIndexOf('(') + 1).TrimEnd(')').Split(" | ").ToList().IndexOf(name));
-        }
-
-        static void TapNth(Phone phone, string text, int n) => phone.Do($"tap {phone.Items.Where(item => item.Text == text).ElementAt(n).Number}");
 
         [Fact]
         public void Information_ReadsTheExperimentAndItsConditions()
@@ -94,13 +44,12 @@ namespace GalbeNor.Tests
             Assert.Equal("RegisterForExperimentPage", phone.PageName);
             phone.Type("Town", "Lyon");
             phone.Type("Postcode", "69001");
-            Pick(phone, "Country", "France");
+            Choose(phone, "Country", "France");
             phone.Tap("Send");
-            Assert.Contains("Thank you! Your registration has been sent.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Thank you! Your registration has been sent.");
 
             Assert.Equal("NewsPage", phone.PageName);
-            var registration = AsAda(HttpMethod.Get, "/prod/register");
+            var registration = Api(Ada, "/prod/register");
             Assert.Contains("\"groundTown\":\"Lyon\",\"groundZip\":\"69001\",\"groundCountry\":\"FRA\"", registration);
             Assert.Contains("\"email\":\"ada@example.org\"", registration);
             Assert.Contains("\"round\":1", registration);
@@ -125,33 +74,34 @@ namespace GalbeNor.Tests
                 if (entry != null)
                     phone.Type(entry, value);
             }
-            Assert.Contains("\"status\":0", AsAda(HttpMethod.Get, "/prod/register/status"));
+            Assert.Contains("\"status\":0", Api(Ada, "/prod/register/status"));
         }
 
         [Fact]
         public void ConfirmInfo_ConfirmsTheDetailsOfAnAcceptedParticipant()
         {
             var phone = SignedIn(("/admin/accept", new { email = Ada }));
+            Expect(phone, "Confirm your details");
 
             Menu(phone, "Experiment");
             Assert.Equal("ConfirmInfoPage", phone.PageName);
             phone.Type("Town", "Gent");
             phone.Type("Postcode", "9000");
-            Pick(phone, "Country", "Belgium");
+            Choose(phone, "Country", "Belgium");
             phone.Type("Full address", "Veldstraat 1, 9000 Gent");
             phone.Tap("Send");
-            Assert.Contains("Your data has been updated.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Your data has been updated.");
 
             Assert.Equal("NewsPage", phone.PageName);
             Assert.Contains("\"firstName\":\"Ada\",\"lastName\":\"Rossi\",\"town\":\"Gent\",\"zip\":\"9000\",\"country\":\"BEL\",\"fullAddress\":\"Veldstraat 1, 9000 Gent\",\"language\":\"en\",\"status\":2",
-                AsAda(HttpMethod.Get, "/prod/fao?extended&current"));
+                Api(Ada, "/prod/fao?extended&current"));
         }
 
         [Fact]
         public void ConfirmInfo_ChecksEachFieldInTurnAndRefusesAnUnknownCountry()
         {
             var phone = SignedIn(("/admin/accept", new { email = Ada }));
+            Expect(phone, "Confirm your details");
             Menu(phone, "Experiment");
             phone.Type("Ada", "");
             phone.Type("Rossi", "");
@@ -166,37 +116,38 @@ namespace GalbeNor.Tests
                 if (entry != null)
                     phone.Type(entry, value);
                 else
-                    Pick(phone, "Country", "Belgium");
+                    Choose(phone, "Country", "Belgium");
             }
-            Assert.Contains("\"status\":1", AsAda(HttpMethod.Get, "/prod/fao?extended&current"));
+            Assert.Contains("\"status\":1", Api(Ada, "/prod/fao?extended&current"));
         }
+
         [Fact]
         public void ConfirmSMTA_AcceptsTheSMTAAsAnAssignedParticipant()
         {
             var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001", "S-002" } }));
+            Expect(phone, "Accept the SMTA");
 
             Menu(phone, "Experiment");
             Assert.Equal("ConfirmSMTAPage", phone.PageName);
             phone.Find("You receive the material M-01, M-02 for research and training only.", "label");
             Assert.Contains("device: open https://news.example/smta", phone.Tap("full agreement"));
             phone.Tap("I accept the SMTA");
-            Assert.Contains("\"Success\"", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "\"Success\"");
 
             Assert.Equal("NewsPage", phone.PageName);
-            Assert.Contains("\"status\":5", AsAda(HttpMethod.Get, "/prod/fao?extended&current"));
+            Assert.Contains("\"status\":5", Api(Ada, "/prod/fao?extended&current"));
         }
 
         [Fact]
         public void ConfirmSMTA_AFailedLoadShowsTheErrorAndTakesTheSpinnerAway()
         {
             var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001" } }));
+            Expect(phone, "Accept the SMTA");
             Post("/admin/status", new { email = Ada, status = "Done" });
 
             Menu(phone, "Experiment");
 
-            Assert.Contains("Something went wrong.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Something went wrong.");
             Assert.DoesNotContain("[busy]", phone.Screen);
             Assert.DoesNotContain("I accept the SMTA", phone.Screen);
         }
@@ -216,7 +167,7 @@ namespace GalbeNor.Tests
         public void Validation_ValidatesTheReceivedSeedPackage()
         {
             var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001", "S-002" } }), ("/admin/status", new { email = Ada, status = "Done" }));
-            Camera();
+            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", Jpeg());
 
             Menu(phone, "Experiment");
             Assert.Equal("ValidationPage", phone.PageName);
@@ -226,18 +177,17 @@ namespace GalbeNor.Tests
             phone.Tap("The package arrived in good condition");
             Assert.Equal("on", phone.Find("", "check").Text);
             phone.Tap("Send");
-            Assert.Contains("Your data has been sent. Thank you!", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Your data has been sent. Thank you!");
 
             Assert.Equal("NewsPage", phone.PageName);
-            Assert.Contains("\"validated\":true", AsAda(HttpMethod.Get, "/prod/sowing/status?round=2"));
+            Assert.Contains("\"validated\":true", Api(Ada, "/prod/sowing/status?round=2"));
         }
 
         [Fact]
         public void Validation_RefusesAPackageWithAPhotoMissing()
         {
             var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001", "S-002" } }), ("/admin/status", new { email = Ada, status = "Done" }));
-            Camera();
+            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", Jpeg());
             Menu(phone, "Experiment");
             TapNth(phone, "(add_photo)", 0);
             TapNth(phone, "(add_photo)", 1);
@@ -247,7 +197,7 @@ namespace GalbeNor.Tests
 
             Assert.Equal("!! alert \"Missing information\" \"Please take a photo of every sample.\" [OK]", phone.Dialog);
             phone.Answer("OK");
-            Assert.Contains("\"validated\":false", AsAda(HttpMethod.Get, "/prod/sowing/status?round=2"));
+            Assert.Contains("\"validated\":false", Api(Ada, "/prod/sowing/status?round=2"));
             phone.Tap("back_arrow_icon");
             Assert.Equal("MyCSEPage", phone.PageName);
         }
@@ -256,7 +206,7 @@ namespace GalbeNor.Tests
         public void Validation_APackageAlreadyValidatedSaysSo()
         {
             var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001" } }), ("/admin/status", new { email = Ada, status = "Done" }));
-            AsAda(HttpMethod.Post, "/prod/sowing/status?round=2", new { arrivedInGoodConditions = true, samplePhotos = new[] { new { sampleId = "S-001", samplePhotos = new[] { "photo" } } } });
+            Api(Ada, "/prod/sowing/status?round=2", new { arrivedInGoodConditions = true, samplePhotos = new[] { new { sampleId = "S-001", samplePhotos = new[] { "photo" } } } });
 
             Menu(phone, "Experiment");
 

@@ -9,15 +9,6 @@ namespace GalbeNor.Tests
 {
     public class LoginTests : PhoneTest
     {
-        const string Email = "ada@example.org";
-
-        /// <summary>The open dialog says text; the person answers OK.</summary>
-        static void Expect(Phone phone, string text)
-        {
-            Assert.Contains(text, phone.Dialog ?? "(no dialog)\n" + phone.Screen);
-            phone.Answer("OK");
-        }
-
         /// <summary>The news page, as the detail of the side-menu page.</summary>
         static void AssertOnNews(Phone phone)
         {
@@ -28,14 +19,14 @@ namespace GalbeNor.Tests
         [Fact]
         public void SignIn_WithEmailAndPasswordOpensTheNews()
         {
-            CreateAccount(Email);
-            AssertOnNews(SignIn(Email));
+            CreateAccount(Ada);
+            AssertOnNews(SignIn(Ada));
         }
 
         [Fact]
-        public void SignIn_RefusesAMissingOrMalformedEmailAMissingPasswordAndAWrongOne()
+        public void SignIn_RefusesAMissingOrMalformedEmailAMissingPasswordAndWrongOnesUntilTooManyAttempts()
         {
-            CreateAccount(Email);
+            CreateAccount(Ada);
             var phone = StartApp();
             phone.Tap("");
             phone.Tap("Log in");
@@ -43,33 +34,25 @@ namespace GalbeNor.Tests
             phone.Type("Email", "ada.example.org");
             phone.Tap("Log in");
             Expect(phone, "Please enter a valid email address.");
-            phone.Type("Email", Email);
+            phone.Type("Email", Ada);
             phone.Tap("Log in");
             Expect(phone, "Please enter your password.");
             phone.Type("Password", "Beans-2023");
-            phone.Tap("Log in");
-            Expect(phone, "Wrong email or password.");
-            Assert.Equal("LoginPage", phone.PageName);
-        }
-
-        [Fact]
-        public void SignIn_RepeatedWrongPasswordsAreRefusedAsTooManyAttempts()
-        {
-            CreateAccount(Email);
-            var phone = SignIn(Email, "Beans-2023");
             for (int i = 1; i < Auth.FailuresBeforeBlock; i++)
             {
-                Expect(phone, "Wrong email or password.");
                 phone.Tap("Log in");
+                Expect(phone, "Wrong email or password.");
+                Assert.Equal("LoginPage", phone.PageName);
             }
+            phone.Tap("Log in");
             Expect(phone, "You have tried to log in too many times.");
         }
 
         [Fact]
         public void ResumeSession_AfterARestartTheStoredTokenSignsIn()
         {
-            CreateAccount(Email);
-            SignIn(Email);
+            CreateAccount(Ada);
+            SignIn(Ada);
             var phone = StartApp();
             phone.Tap("");
             AssertOnNews(phone);
@@ -91,7 +74,7 @@ namespace GalbeNor.Tests
             phone.Tap("");
             phone.Tap("Sign up");
             phone.Type("Last name", "Rossi");
-            phone.Type("Email", Email);
+            phone.Type("Email", Ada);
             phone.Type("Password", "Beans-2024");
             phone.Type("Confirm password", "beans-2024");
             phone.Tap("Send");
@@ -104,7 +87,7 @@ namespace GalbeNor.Tests
             Expect(phone, "Your account has been created.");
 
             Assert.Equal("LoginPage", phone.PageName);
-            phone.Type("Email", Email);
+            phone.Type("Email", Ada);
             phone.Type("Password", "Beans-2024");
             phone.Tap("Log in");
             AssertOnNews(phone);
@@ -113,20 +96,20 @@ namespace GalbeNor.Tests
         [Fact]
         public async Task ResetPassword_ForAKnownEmailIsRecorded()
         {
-            CreateAccount(Email);
+            CreateAccount(Ada);
             var phone = StartApp();
             phone.Tap("");
             phone.Tap("Forgot password?");
             phone.Type("Email", "ada.example.org");
             phone.Tap("Reset password");
             Expect(phone, "Please enter a valid email address.");
-            phone.Type("Email", Email);
+            phone.Type("Email", Ada);
             phone.Tap("Reset password");
             Expect(phone, "We have sent you an email with a link to reset your password.");
 
             Assert.Equal("LoginPage", phone.PageName);
             var messages = JsonDocument.Parse(await Server.GetStringAsync("/admin/messages")).RootElement;
-            Assert.Equal($"[\"{Email}\"]", messages.GetProperty("passwordResets").GetRawText());
+            Assert.Equal($"[\"{Ada}\"]", messages.GetProperty("passwordResets").GetRawText());
         }
     }
 }

@@ -7,14 +7,8 @@ namespace GalbeNor.Tests
     {
         Phone SignedIn()
         {
-            CreateAccount("ada@example.org");
-            return SignIn("ada@example.org");
-        }
-
-        string Menu(Phone phone, string item)
-        {
-            phone.Tap("menu_icon");
-            return phone.Tap(item);
+            CreateAccount(Ada);
+            return SignIn(Ada);
         }
 
         [Fact]
@@ -31,22 +25,6 @@ namespace GalbeNor.Tests
                 Assert.Equal(page, phone.PageName);
                 phone.Tap("menu_icon");
             }
-        }
-
-        [Theory]
-        [InlineData("/admin/accept", "Confirm your details", "ConfirmInfoPage")]
-        [InlineData("/admin/assign", "Accept the SMTA", "ConfirmSMTAPage")]
-        public void Menu_TheExperimentOpensTheStepTheStatusAsksFor(string organisers, string prompt, string page)
-        {
-            CreateAccount("ada@example.org");
-            Post(organisers, new { email = "ada@example.org", sampleIds = new[] { "S-001" } });
-            var phone = SignIn("ada@example.org");
-            Assert.Contains(prompt, phone.Dialog);
-            phone.Answer("OK");
-
-            Menu(phone, "Experiment");
-
-            Assert.Equal(page, phone.PageName);
         }
 
         [Fact]
@@ -93,8 +71,7 @@ namespace GalbeNor.Tests
             Menu(phone, "Contact us");
 
             phone.Tap("Send");
-            Assert.Contains("Please fill in all the fields.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Please fill in all the fields.");
 
             phone.Type("Subject", "Seeds");
             phone.Type("Write your message here", "When do they arrive?");

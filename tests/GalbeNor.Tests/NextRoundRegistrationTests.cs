@@ -1,9 +1,6 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
 using System.Text.Json;
 using Host;
 using Xunit;
@@ -13,62 +10,35 @@ namespace GalbeNor.Tests
     /// <summary>Registering for the next round (round 2 of the start data): the hub and the pages behind it.</summary>
     public class NextRoundRegistrationTests : PhoneTest
     {
-        const string Email = "ada@example.org";
+        public NextRoundRegistrationTests() => CreateAccount(Ada);
 
-        public NextRoundRegistrationTests() => CreateAccount(Email);
+        int Status() => JsonDocument.Parse(Api(Ada, "/prod/register/status")).RootElement.GetProperty("status").GetInt32();
 
-        /// <summary>A call to the app's api as the participant, with a token of the password grant.</summary>
-        HttpResponseMessage Api(HttpMethod method, string path, object body = null)
-        {
-            var token = Server.PostAsync("/oauth/token", new FormUrlEncodedContent(new Dictionary<string, string> {
-                ["grant_type"] = "password", ["username"] = Email, ["password"] = "Beans-2024" })).Result.Content.ReadFromJsonAsync<JsonElement>().Result;
-            var request = new HttpRequestMessage(method, "/prod" + path) { Content = body == null ? null : JsonContent.Create(body) };
-            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token.GetProperty("access_token").GetString());
-            return Server.Send(request);
-        }
-
-        string Get(string path) => Api(HttpMethod.Get, path).Content.ReadAsStringAsync().Result;
-
-        int Status() => JsonDocument.Parse(Get("/register/status")).RootElement.GetProperty("status").GetInt32();
-
-        JsonElement Registration() => JsonDocument.Parse(Get("/register")).RootElement;
+        JsonElement Registration() => JsonDocument.Parse(Api(Ada, "/prod/register")).RootElement;
 
         static string Fields(JsonElement json, params string[] keys) => string.Join(" ", keys.Select(key => json.GetProperty(key).GetString()));
 
-        void RegisterOnServer() => Assert.True(Api(HttpMethod.Post, "/register?old=False&recover=False", new {
+        void RegisterOnServer() => Api(Ada, "/prod/register?old=False&recover=False", new {
             firstName = "Ada", lastName = "Rossi", groundType = "Garden", groundTown = "Bologna", groundZip = "40100", groundCountry = "ITA",
-            email = Email, fullAddress = "Via Zamboni 33", isSchool = false, language = "en", round = 2 }).IsSuccessStatusCode);
+            email = Ada, fullAddress = "Via Zamboni 33", isSchool = false, language = "en", round = 2 });
 
         /// <summary>Took part in round 1: accepted, confirmed the address in the app, sowed S-001 and S-002.</summary>
         void TookPartInRound1()
         {
-            Post("/admin/accept", new { email = Email, round = 1 });
-            Assert.True(Api(HttpMethod.Post, "/fao/confirm?round=1", new {
-                firstName = "Ada", lastName = "Rossi", town = "Bologna", zip = "40100", country = "ITA", fullAddress = "Via Zamboni 33", language = "en" }).IsSuccessStatusCode);
-            Post("/admin/assign", new { email = Email, sampleIds = new[] { "S-001", "S-002" }, round = 1 });
-            Post("/admin/status", new { email = Email, status = "Done", round = 1 });
+            Post("/admin/accept", new { email = Ada, round = 1 });
+            Api(Ada, "/prod/fao/confirm?round=1", new {
+                firstName = "Ada", lastName = "Rossi", town = "Bologna", zip = "40100", country = "ITA", fullAddress = "Via Zamboni 33", language = "en" });
+            Post("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001", "S-002" }, round = 1 });
+            Post("/admin/status", new { email = Ada, status = "Done", round = 1 });
         }
 
-        Phone Hub() => Experiment(SignIn(Email));
-
-        static Phone Experiment(Phone phone)
-        {
-            phone.Tap("menu_icon");
-            phone.Tap("Experiment");
-            return phone;
-        }
-
-        static void Expect(Phone phone, string text)
-        {
-            Assert.Contains(text, phone.Dialog ?? "(no dialog)\n" + phone.Screen);
-            phone.Answer("OK");
-        }
+        Phone Hub() => Menu(SignIn(Ada), "Experiment");
 
         static void FillTheForm(Phone phone)
         {
             phone.Type("Town", "Parma");
             phone.Type("Postcode", "43121");
-            phone.Pick("Country", 31);
+            Choose(phone, "Country", "Italy");
             phone.Type("Full address", "Borgo Regale 2, Parma");
         }
 
@@ -99,7 +69,7 @@ namespace GalbeNor.Tests
         [Fact]
         public void Hub_AParticipantOfThisRoundIsAlreadyRegistered()
         {
-            Post("/admin/status", new { email = Email, status = "Confirmed" });
+            Post("/admin/status", new { email = Ada, status = "Confirmed" });
 
             var phone = Hub();
 
@@ -171,7 +141,7 @@ namespace GalbeNor.Tests
             var registration = Registration();
             Assert.Equal("Terrace Bologna", Fields(registration, "groundType", "groundTown"));
             Assert.Equal("[{\"materialId\":\"M-01\",\"sampleId\":\"S-001\"}]", registration.GetProperty("leftover_samples").GetRawText());
-            Assert.Contains("\"beanSamples\":[{\"sampleId\":\"S-001\",\"available\":true}]", Get("/exchange/sender"));
+            Assert.Contains("\"beanSamples\":[{\"sampleId\":\"S-001\",\"available\":true}]", Api(Ada, "/prod/exchange/sender"));
         }
 
         [Fact]
@@ -216,7 +186,7 @@ namespace GalbeNor.Tests
 
             RegisterOnServer();
             phone.Back();
-            Experiment(phone).Tap("Check my registration");
+            Menu(phone, "Experiment").Tap("Check my registration");
 
             Assert.Equal("StatusRegistrationPage", phone.PageName);
             phone.Find("You are registered as a new participant. Your registration is being reviewed.", "label");
@@ -233,8 +203,8 @@ namespace GalbeNor.Tests
             Expect(phone, "You have left the experiment.");
             Assert.Equal("NewsPage", phone.PageName);
             Assert.Equal(4, Status());
-            Assert.Equal(HttpStatusCode.NotFound, Api(HttpMethod.Get, "/register").StatusCode);
-            Experiment(phone);
+            Assert.Equal(HttpStatusCode.NotFound, Call(Ada, HttpMethod.Get, "/prod/register").StatusCode);
+            Menu(phone, "Experiment");
             Assert.DoesNotContain("Leave the experiment", phone.Screen);
             phone.Tap("Check my registration");
             phone.Find("Your registration has been withdrawn.", "label");

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Host;
@@ -15,7 +12,7 @@ namespace GalbeNor.Tests
 {
     public class PhotosTests : PhoneTest
     {
-        const string Ada = "ada@example.org", Bruno = "bruno@example.org";
+        const string Bruno = "bruno@example.org";
 
         static readonly string Today = DateTime.UtcNow.ToString("MMM d, yyyy");
 
@@ -25,54 +22,22 @@ namespace GalbeNor.Tests
             CreateAccount(Bruno, firstName: "Bruno");
         }
 
-        /// <summary>A 1600 x 1200 JPEG, the photo the phone's gallery and camera give.</summary>
-        string Jpeg()
-        {
-            string path = Path.Combine(DataFolder, "beans.jpg");
-            Directory.CreateDirectory(DataFolder);
-            using var bitmap = new SKBitmap(1600, 1200);
-            bitmap.Erase(SKColors.SeaGreen);
-            using var data = SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 80);
-            File.WriteAllBytes(path, data.ToArray());
-            return path;
-        }
-
         /// <summary>Ada, signed in, on the photos page (the menu's item).</summary>
-        Phone OnPhotos()
-        {
-            var phone = SignIn(Ada);
-            phone.Tap("menu_icon");
-            phone.Tap("Photos");
-            return phone;
-        }
+        Phone OnPhotos() => Menu(SignIn(Ada), "Photos");
 
         /// <summary>The titles of the listed photos (each row shows today's date too).</summary>
         static string[] Rows(Phone phone) =>
             phone.Items.Where(item => item.Kind == "item").Select(item => item.Text.Replace(" " + Today, "")).ToArray();
 
-        HttpClient As(string email)
-        {
-            var token = Server.PostAsync("/oauth/token", new FormUrlEncodedContent(new Dictionary<string, string> { ["username"] = email, ["password"] = "Beans-2024" }))
-                .Result.Content.ReadFromJsonAsync<JsonElement>().Result.GetProperty("access_token").GetString();
-            var client = new HttpClient { BaseAddress = Server.BaseAddress };
-            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-            return client;
-        }
-
         /// <summary>A photo posted as another phone's app does: the image uploaded, then the photo.</summary>
         void PostPhoto(string email, string title, string[] tags, string[] meta = null)
         {
-            using var client = As(email);
-            string url = client.GetStringAsync("/prod/upload/").Result;
-            client.PutAsync(url, new ByteArrayContent(File.ReadAllBytes(Jpeg()))).Result.EnsureSuccessStatusCode();
-            client.PostAsJsonAsync("/prod", new { title, url = url.Split('?')[0], tags, meta, description = "Notes on " + title }).Result.EnsureSuccessStatusCode();
+            string url = Api(email, "/prod/upload/");
+            Api(email, url, new ByteArrayContent(File.ReadAllBytes(Jpeg())), HttpMethod.Put);
+            Api(email, "/prod", new { title, url = url.Split('?')[0], tags, meta, description = "Notes on " + title });
         }
 
-        JsonElement[] Photos()
-        {
-            using var client = As(Ada);
-            return client.GetFromJsonAsync<JsonElement[]>("/prod").Result;
-        }
+        JsonElement[] Photos() => JsonSerializer.Deserialize<JsonElement[]>(Api(Ada, "/prod"));
 
         static string[] Strings(JsonElement photo, string key) => photo.GetProperty(key).EnumerateArray().Select(e => e.GetString()).ToArray();
 
@@ -131,19 +96,17 @@ namespace GalbeNor.Tests
         [Fact]
         public void AddPhoto_WithATitleAndATag()
         {
-            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", Jpeg());
+            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", Jpeg(1600, 1200));
             var phone = OnPhotos();
 
             phone.Tap("+");
-            Assert.Contains("Add a photo", phone.Dialog);
-            phone.Answer("Choose from gallery");
+            Expect(phone, "Add a photo", "Choose from gallery");
             Assert.Equal("AddPhotoPage", phone.PageName);
             phone.Type("Title", "My beans");
             phone.Tap("Add tag");
             phone.Answer("Flower");
             phone.Tap("Send");
-            Assert.Contains("Your photo has been uploaded.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Your photo has been uploaded.");
 
             Assert.Equal(new[] { "My beans" }, Rows(phone));
             var photo = Photos().Single();
@@ -178,8 +141,7 @@ namespace GalbeNor.Tests
             phone.Answer("Pod");
             phone.Tap("Add tag");
             phone.Answer("Custom tag");
-            Assert.Contains("Write your own tag", phone.Dialog);
-            phone.Answer("Runner beans");
+            Expect(phone, "Write your own tag", "Runner beans");
             phone.Tap("Pod X");
             phone.Pick("Plant part", 1);
             phone.Pick("Seed", 1);
@@ -213,47 +175,30 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
-        public void ModifyPhoto_ChangesItsTitle()
+        public void ModifyPhoto_ChangesItsTitleAndKeepsItsDescription_AlsoAfterTheTokenExpired()
         {
-            PostPhoto(Ada, "First pods", new[] { "Pod" });
+            PostPhoto(Ada, "First pods", new[] { "Pod" }, new[] { "Plant part", "Flower", "White" });
             var phone = OnPhotos();
             phone.Tap("First pods");
 
             phone.Tap("edit_icon");
             Assert.Equal("ModifyPhotoPage", phone.PageName);
+            phone.Find("\"Plant part\"", "picker");
+            phone.Find("\"Flower\"", "picker");
+            Assert.Equal("on", phone.Items[phone.Find("White", "tap").Number].Text);
+            Xamarin.Essentials.SecureStorage.SetAsync("jwt", "expired").Wait();
             phone.Type("Title", "Ripe pods");
             phone.Tap("Send");
-            Assert.Contains("Your changes have been saved.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "Your changes have been saved.");
 
             Assert.Equal("DetailedPhotoPage", phone.PageName);
             phone.Find("Ripe pods", "label");
             var photo = Photos().Single();
             Assert.Equal("Ripe pods", photo.GetProperty("title").GetString());
             Assert.Equal(new[] { "Pod" }, Strings(photo, "tags"));
+            Assert.Equal(new[] { "Plant part", "Flower", "White" }, Strings(photo, "meta"));
             phone.Tap("back_arrow_icon");
             Assert.Equal(new[] { "Ripe pods" }, Rows(phone));
-        }
-
-        [Fact]
-        public void ModifyPhoto_KeepsTheDescription_AndIsSavedAfterTheTokenExpired()
-        {
-            PostPhoto(Ada, "First pods", new[] { "Pod" }, new[] { "Plant part", "Flower", "White" });
-            var phone = OnPhotos();
-            phone.Tap("First pods");
-            phone.Tap("edit_icon");
-            phone.Find("\"Plant part\"", "picker");
-            phone.Find("\"Flower\"", "picker");
-            Assert.Equal("on", phone.Items[phone.Find("White", "tap").Number].Text);
-
-            Xamarin.Essentials.SecureStorage.SetAsync("jwt", "expired").Wait();
-            phone.Type("Title", "Ripe pods");
-            phone.Tap("Send");
-            Assert.Contains("Your changes have been saved.", phone.Dialog);
-
-            var photo = Photos().Single();
-            Assert.Equal("Ripe pods", photo.GetProperty("title").GetString());
-            Assert.Equal(new[] { "Plant part", "Flower", "White" }, Strings(photo, "meta"));
         }
 
         [Fact]
@@ -264,8 +209,7 @@ namespace GalbeNor.Tests
             phone.Tap("First pods");
 
             phone.Tap("delete_icon");
-            Assert.Contains("Do you really want to delete this photo?", phone.Dialog);
-            phone.Answer("No");
+            Expect(phone, "Do you really want to delete this photo?", "No");
             Assert.Single(Photos());
             phone.Tap("delete_icon");
             phone.Answer("Yes");
@@ -281,14 +225,12 @@ namespace GalbeNor.Tests
             PostPhoto(Ada, "First pods", new[] { "Pod" });
             var phone = OnPhotos();
             phone.Tap("First pods");
-            using (var client = As(Ada))
-                client.DeleteAsync("/prod/" + Photos().Single().GetProperty("id").GetString()).Result.EnsureSuccessStatusCode();
+            Api(Ada, "/prod/" + Photos().Single().GetProperty("id").GetString(), method: HttpMethod.Delete);
 
             phone.Tap("delete_icon");
             phone.Answer("Yes");
 
-            Assert.Contains("The photo could not be found.", phone.Dialog);
-            phone.Answer("OK");
+            Expect(phone, "The photo could not be found.");
             Assert.Equal("PhotosPage", phone.PageName);
             Assert.Empty(Rows(phone));
         }

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using Host;
@@ -30,22 +28,11 @@ namespace GalbeNor.Tests
             Post("/admin/status", new { email, status = "Confirmed", procedure = "SeedExchange" });
         }
 
-        /// <summary>A call of the participant's own, as the app makes it (from another phone); answers "status body".</summary>
-        string Api(string email, string path, HttpMethod method = null, object body = null)
-        {
-            var login = Server.PostAsync("/oauth/token", new FormUrlEncodedContent(new Dictionary<string, string> { ["username"] = email, ["password"] = "Beans-2024" })).Result;
-            var request = new HttpRequestMessage(method ?? HttpMethod.Get, path) { Content = body as HttpContent ?? (body == null ? null : JsonContent.Create(body)) };
-            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", login.Content.ReadFromJsonAsync<JsonElement>().Result.GetProperty("access_token").GetString());
-            var response = Server.SendAsync(request).Result;
-            Assert.True(response.IsSuccessStatusCode, path);
-            return (int)response.StatusCode + " " + response.Content.ReadAsStringAsync().Result;
-        }
-
         /// <summary>The samples a participant keeps from an earlier round, offered or not.</summary>
         void Offers(string email, bool available, params string[] samples) =>
-            Api(email, "/prod/exchange/sender", HttpMethod.Put, new { availableForExchange = available, beanSamples = samples.Select(sampleId => new { sampleId, available }) });
+            Api(email, "/prod/exchange/sender", new { availableForExchange = available, beanSamples = samples.Select(sampleId => new { sampleId, available }) }, HttpMethod.Put);
 
-        string SenderId(string pid) => JsonDocument.Parse(Api(Rita, "/prod/exchange/users").Substring(4)).RootElement.EnumerateArray()
+        string SenderId(string pid) => JsonDocument.Parse(Api(Rita, "/prod/exchange/users")).RootElement.EnumerateArray()
             .First(sender => sender.GetProperty("pid").GetString() == pid).GetProperty("id").GetString();
 
         /// <summary>From the program's start on a phone of this participant's own (a fresh device folder).</summary>
@@ -55,29 +42,7 @@ namespace GalbeNor.Tests
             return SignIn(email);
         }
 
-        static Phone Open(Phone phone, params string[] taps)
-        {
-            phone.Tap("menu_icon");
-            phone.Tap("My experiment");
-            phone.Tap("Seed exchange");
-            foreach (var tap in taps)
-                phone.Tap(tap);
-            return phone;
-        }
-
-        static bool Shows(Phone phone, params string[] texts) => texts.All(text => phone.Items.Any(item => item.Text == text));
-
-        static void Expect(Phone phone, string text, string answer = "OK")
-        {
-            Assert.Contains(text, phone.Dialog ?? "(no dialog)\n" + phone.Screen);
-            phone.Answer(answer);
-        }
-
-        static void Choose(Phone phone, string picker, string name)
-        {
-            var text = phone.Find(picker, "picker").Text;
-            phone.Pick(picker, Array.IndexOf(text.Substring(text.IndexOf('(') + 1).TrimEnd(')').Split(" | "), name));
-        }
+        static Phone Open(Phone phone, params string[] taps) => Menu(phone, new[] { "My experiment", "Seed exchange" }.Concat(taps).ToArray());
 
         static void Filter(Phone phone, Action<Phone> change)
         {
@@ -127,7 +92,7 @@ namespace GalbeNor.Tests
 
             Assert.Equal("SendingSeedsPage", phone.PageName);
             Assert.Contains("\"availableForExchange\":false", Api(Sam, "/prod/exchange/sender"));
-            Assert.Equal("200 []", Api(Rita, "/prod/exchange/users"));
+            Assert.Equal("[]", Api(Rita, "/prod/exchange/users"));
         }
 
         [Fact]
@@ -190,10 +155,10 @@ namespace GalbeNor.Tests
             Assert.True(Shows(phone, "GN0001", "S-001", "Bush"));
             phone.Tap("Request seeds");
             Expect(phone, "Do you want to request seeds from this participant?", "No");
-            Assert.Equal("204 ", Api(Sam, "/prod/exchange/pending/sender"));
+            Assert.Equal(HttpStatusCode.NoContent, Call(Sam, HttpMethod.Get, "/prod/exchange/pending/sender").StatusCode);
 
             // Meanwhile Rita asked Sam from another phone.
-            Api(Rita, "/prod/exchange/select", HttpMethod.Post, new { id = SenderId("GN0001") });
+            Api(Rita, "/prod/exchange/select", new { id = SenderId("GN0001") });
             phone.Tap("Request seeds");
             phone.Answer("Yes");
             Expect(phone, "You already have an open seed request.");
@@ -206,7 +171,7 @@ namespace GalbeNor.Tests
         public void SeeTheRequest_AsTheReceiver()
         {
             Offers(Sam, true, "S-001", "S-003");
-            Api(Rita, "/prod/exchange/select", HttpMethod.Post, new { id = SenderId("GN0001") });
+            Api(Rita, "/prod/exchange/select", new { id = SenderId("GN0001") });
             var phone = Open(As(Rita), "Receive seeds");
 
             Assert.Equal("SeedRequestReceiverPage", phone.PageName);
@@ -235,7 +200,7 @@ namespace GalbeNor.Tests
         public void RefuseTheRequest_FromMyCseAfterNotNow()
         {
             Offers(Sam, true, "S-001");
-            Api(Rita, "/prod/exchange/select", HttpMethod.Post, new { id = SenderId("GN0001") });
+            Api(Rita, "/prod/exchange/select", new { id = SenderId("GN0001") });
             var phone = Open(As(Sam));
             Assert.Equal("SeedExchangeRequestsPage", phone.PageName);
             Assert.True(Shows(phone, "(back_arrow_icon)") && !Shows(phone, "(menu_icon)"));
@@ -250,16 +215,16 @@ namespace GalbeNor.Tests
 
             Assert.Equal("UpdateSeedExchangePage", phone.PageName);
             Assert.Contains("\"status\":0", Api(Rita, "/prod/exchange/status"));
-            Assert.Equal("204 ", Api(Sam, "/prod/exchange/pending/sender"));
+            Assert.Equal(HttpStatusCode.NoContent, Call(Sam, HttpMethod.Get, "/prod/exchange/pending/sender").StatusCode);
         }
 
         [Fact]
         public void AnswerTheRequest_AlreadyAnsweredFromAnotherPhoneIsReported()
         {
             Offers(Sam, true, "S-001");
-            Api(Rita, "/prod/exchange/select", HttpMethod.Post, new { id = SenderId("GN0001") });
+            Api(Rita, "/prod/exchange/select", new { id = SenderId("GN0001") });
             var phone = As(Sam);
-            Api(Sam, "/prod/exchange/refuse", HttpMethod.Post);
+            Api(Sam, "/prod/exchange/refuse", method: HttpMethod.Post);
 
             phone.Tap("Accept");
             phone.Answer("Yes");
@@ -270,31 +235,24 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
-        public void SeeAcceptedRequests_AndTheDetailOfOne()
-        {
-            Offers(Sam, true, "S-001");
-            Api(Rita, "/prod/exchange/select", HttpMethod.Post, new { id = SenderId("GN0001") });
-            Api(Sam, "/prod/exchange/accept", HttpMethod.Post);
-            var phone = Open(As(Sam), "Send seeds", "Requests received");
-            Assert.True(Shows(phone, "Tap a request to see its details.", "GN0002 ESP No"));
-
-            phone.Tap("GN0002 ESP No");
-
-            Assert.Equal("DetailedSeedRequestPage", phone.PageName);
-            Assert.True(Shows(phone, "You accepted the request. Waiting for the requester to accept the SMTA.", "GN0002", "Spain", "S-001"));
-            Assert.False(Shows(phone, "Contact details"));
-        }
-
-        [Fact]
-        public void AcceptedRequests_NoneYetThenTheContactOnceTheSmtaIsAccepted()
+        public void SeeAcceptedRequests_NoneYetThenTheDetailOfOne_WithTheContactOnceTheSmtaIsAccepted()
         {
             Offers(Sam, true, "S-001");
             var phone = Open(As(Sam), "Send seeds", "Requests received");
             Assert.True(Shows(phone, "You have no accepted requests yet."));
 
-            Api(Rita, "/prod/exchange/select", HttpMethod.Post, new { id = SenderId("GN0001") });
-            Api(Sam, "/prod/exchange/accept", HttpMethod.Post);
-            Api(Rita, "/prod/smta/confirm?current", HttpMethod.Post, new StringContent("M-01", Encoding.UTF8, "text/plain"));
+            Api(Rita, "/prod/exchange/select", new { id = SenderId("GN0001") });
+            Api(Sam, "/prod/exchange/accept", method: HttpMethod.Post);
+            phone.Back();
+            phone.Tap("Requests received");
+            Assert.True(Shows(phone, "Tap a request to see its details.", "GN0002 ESP No"));
+            phone.Tap("GN0002 ESP No");
+            Assert.Equal("DetailedSeedRequestPage", phone.PageName);
+            Assert.True(Shows(phone, "You accepted the request. Waiting for the requester to accept the SMTA.", "GN0002", "Spain", "S-001"));
+            Assert.False(Shows(phone, "Contact details"));
+
+            Api(Rita, "/prod/smta/confirm?current", new StringContent("M-01", Encoding.UTF8, "text/plain"));
+            phone.Back();
             phone.Back();
             phone.Tap("Requests received");
             phone.Tap("GN0002 ESP Yes");

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.Json;
 using GalbeNor.Model;
@@ -17,48 +16,22 @@ namespace GalbeNor.Tests
     {
         public TraitTests()
         {
-            CreateAccount(SowingSetup.Email);
-            SowingSetup.ConfirmedSixPlotLayout(Server);
-            Api("skill", new { skillLevel = 3 });
+            CreateAccount(Ada);
+            ConfirmedSixPlotLayout();
+            Sowing("skill", new { skillLevel = 3 });
         }
 
-        string Api(string path, object body = null) => SowingSetup.Api(Server, path, body);
-
-        /// <summary>From the start: signs in, opens an item of a My experiment menu and, when proceed is named, goes past its tutorial.</summary>
-        Phone Open(string menu, string item, string proceed = null)
-        {
-            var phone = SignIn(SowingSetup.Email);
-            phone.Tap("menu_icon");
-            phone.Tap("My experiment");
-            phone.Tap(menu);
-            phone.Tap(item);
-            if (proceed != null)
-                phone.Tap(proceed);
-            return phone;
-        }
-
-        /// <summary>Taps the first "Tap to enter" count times; the i-th opens the prompt or sheet titled titles[i % titles.Length], answered answer(i).</summary>
+        /// <summary>Fills count empty cells in turn: the i-th opens the prompt or sheet titled titles[i % titles.Length], answered answer(i).</summary>
         static void Enter(Phone phone, int count, Func<int, string> answer, params string[] titles)
         {
             for (int i = 0; i < count; i++)
-            {
-                phone.Tap("Tap to enter");
-                Assert.Contains($"\"{titles[i % titles.Length]}\"", phone.Dialog ?? "(no dialog)");
-                phone.Answer(answer(i));
-            }
+                Enter(phone, answer(i), titles[i % titles.Length]);
         }
 
         /// <summary>A photo of each plot, taken with the camera, whose picture is a tiny JPEG.</summary>
         void PhotoEachPlot(Phone phone)
         {
-            var path = Path.Combine(DataFolder, "plot.jpg");
-            Directory.CreateDirectory(DataFolder);
-            using (var bitmap = new SKBitmap(8, 8))
-            {
-                bitmap.Erase(SKColors.ForestGreen);
-                File.WriteAllBytes(path, SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 80).ToArray());
-            }
-            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", path);
+            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", Jpeg());
             for (int plot = 0; plot < 6; plot++)
             {
                 phone.Tap("(add_photo)");
@@ -69,16 +42,15 @@ namespace GalbeNor.Tests
         static void Send(Phone phone, string expected = "Your data has been sent. Thank you!")
         {
             phone.Tap("Send");
-            Assert.Contains(expected, phone.Dialog ?? "(no dialog)");
-            phone.Answer("OK");
+            Expect(phone, expected);
         }
 
         [Fact]
         public void RecordTheStartOfFloweringOfTwoPlots()
         {
             // The plants of plots 3 to 6 died: only plots 1 and 2 take a date.
-            Api("data", new SowingData { PlantDeathDead = Enumerable.Range(3, 4).ToDictionary(plot => plot, plot => (bool?)true) });
-            var phone = Open("Flowering", "Start of flowering", "Enter first flower dates");
+            Sowing("data", new SowingData { PlantDeathDead = Enumerable.Range(3, 4).ToDictionary(plot => plot, plot => (bool?)true) });
+            var phone = MyExperiment("Flowering", "Start of flowering", "Enter first flower dates");
 
             Assert.Equal("FloweringStartPage", phone.PageName);
             Enter(phone, 2, i => new[] { "12/07/2022", "2022-07-15" }[i], "Date");
@@ -87,13 +59,13 @@ namespace GalbeNor.Tests
             Send(phone);
 
             Assert.Equal("MyCSEPage", phone.PageName);
-            Assert.Contains("\"floweringStartDates\":{\"1\":\"2022-07-12T00:00:00\",\"2\":\"2022-07-15T00:00:00\"}", Api("data"));
+            Assert.Contains("\"floweringStartDates\":{\"1\":\"2022-07-12T00:00:00\",\"2\":\"2022-07-15T00:00:00\"}", Sowing("data"));
         }
 
         [Fact]
         public void RecordTheDeterminacyOfEachPlotWithAPhoto()
         {
-            var phone = Open("Pod ripening", "Plant determinacy", "Record determinacy");
+            var phone = MyExperiment("Pod ripening", "Plant determinacy", "Record determinacy");
 
             PhotoEachPlot(phone);
             Enter(phone, 6, i => i < 2 ? "Indeterminate" : "Determinate", "Determinacy type");
@@ -101,7 +73,7 @@ namespace GalbeNor.Tests
             Send(phone);
 
             Assert.Equal("MyCSEPage", phone.PageName);
-            var data = JsonDocument.Parse(Api("data")).RootElement;
+            var data = JsonDocument.Parse(Sowing("data")).RootElement;
             Assert.Equal("{\"1\":\"indeterminate\",\"2\":\"indeterminate\",\"3\":\"determinate\",\"4\":\"determinate\",\"5\":\"determinate\",\"6\":\"determinate\"}",
                 data.GetProperty("determinacyTypes").GetRawText());
             var photos = data.GetProperty("determinacyImages").EnumerateObject().Select(photo => photo.Value.GetString()).ToList();
@@ -112,14 +84,14 @@ namespace GalbeNor.Tests
         [Fact]
         public void RecordTheColoursOfTheStandardAndTheWings()
         {
-            var phone = Open("Flowering", "Flower colour", "Record flower colours");
+            var phone = MyExperiment("Flowering", "Flower colour", "Record flower colours");
 
             PhotoEachPlot(phone);
             Enter(phone, 12, i => i % 2 == 0 ? "White" : "Lilac " + i, "Standard", "Wings");
             phone.Find("Lilac 11", "tap");
             Send(phone);
 
-            var data = Api("data");
+            var data = Sowing("data");
             Assert.Contains("\"flowerColorStandards\":{\"1\":\"White\",\"2\":\"White\",\"3\":\"White\",\"4\":\"White\",\"5\":\"White\",\"6\":\"White\"}", data);
             Assert.Contains("\"flowerColorWings\":{\"1\":\"Lilac 1\",\"2\":\"Lilac 3\",\"3\":\"Lilac 5\",\"4\":\"Lilac 7\",\"5\":\"Lilac 9\",\"6\":\"Lilac 11\"}", data);
         }
@@ -127,20 +99,20 @@ namespace GalbeNor.Tests
         [Fact]
         public void RecordTheNumberOfPodsOfEachPlot()
         {
-            var phone = Open("Pods after harvest", "Total number of pods", "Enter pod numbers");
+            var phone = MyExperiment("Pods after harvest", "Total number of pods", "Enter pod numbers");
 
             Assert.Equal("PodNumberPage", phone.PageName);
             Enter(phone, 6, i => (i * 10).ToString(), "Number of pods");
             phone.Find("50", "tap");
             Send(phone);
 
-            Assert.Contains("\"harvestAmountPodNumbers\":{\"1\":0,\"2\":10,\"3\":20,\"4\":30,\"5\":40,\"6\":50}", Api("data"));
+            Assert.Contains("\"harvestAmountPodNumbers\":{\"1\":0,\"2\":10,\"3\":20,\"4\":30,\"5\":40,\"6\":50}", Sowing("data"));
         }
 
         [Fact]
         public void RecordThatThePlantsOfAPlotDied()
         {
-            var phone = Open("Plant growth", "Dead plants");
+            var phone = MyExperiment("Plant growth", "Dead plants");
             Assert.Equal("PlantDeathPage", phone.PageName);
 
             for (int plot = 1; plot <= 6; plot++)
@@ -148,13 +120,13 @@ namespace GalbeNor.Tests
                 phone.Tap("Dead?");
                 phone.Answer(plot == 3 ? "Yes" : "No");
             }
-            phone.Do($"tap {phone.Items.Where(item => item.Kind == "tap" && item.Text == "When").ElementAt(2).Number}");
+            TapNth(phone, "When", 2);
             phone.Answer("July");
-            phone.Do($"tap {phone.Items.Where(item => item.Kind == "tap" && item.Text == "Why").ElementAt(2).Number}");
+            TapNth(phone, "Why", 2);
             phone.Answer("Drought");
             Send(phone);
 
-            var data = Api("data");
+            var data = Sowing("data");
             Assert.Contains("\"PlantDeathDead\":{\"1\":false,\"2\":false,\"3\":true,\"4\":false,\"5\":false,\"6\":false},\"PlantDeathWhen\":{\"3\":\"July\"},\"PlantDeathWhy\":{\"3\":\"Drought\"}", data);
             // Seen again as they were chosen.
             phone.Tap("Plant growth");
@@ -165,33 +137,33 @@ namespace GalbeNor.Tests
         [Fact]
         public void RecordTheSeedShapeScoreOfEachPlot()
         {
-            var phone = Open("Seeds after harvest", "Seed shape", "Record seed shape");
+            var phone = MyExperiment("Seeds after harvest", "Seed shape", "Record seed shape");
 
             Assert.Equal("SeedShapePage", phone.PageName);
             Enter(phone, 6, i => (i + 1).ToString(), "Seed shape");
             Send(phone);
 
-            Assert.Contains("\"seedShapeScores\":{\"1\":\"1\",\"2\":\"2\",\"3\":\"3\",\"4\":\"4\",\"5\":\"5\",\"6\":\"6\"}", Api("data"));
+            Assert.Contains("\"seedShapeScores\":{\"1\":\"1\",\"2\":\"2\",\"3\":\"3\",\"4\":\"4\",\"5\":\"5\",\"6\":\"6\"}", Sowing("data"));
         }
 
         [Fact]
         public void SeedNumber_RefusesAPlotWithTheWeightOfFiftySeedsButNoNumber()
         {
-            Api("data", new SowingData
+            Sowing("data", new SowingData
             {
                 HarvestAmountSeedNumbers = Enumerable.Range(2, 5).ToDictionary(plot => plot, plot => (int?)200),
                 HarvestAmountSeedWeight50 = Enumerable.Range(2, 5).ToDictionary(plot => plot, plot => (double?)25)
             });
-            var phone = Open("Seeds after harvest", "Number of seeds", "Enter seed numbers");
+            var phone = MyExperiment("Seeds after harvest", "Number of seeds", "Enter seed numbers");
 
             Enter(phone, 1, i => "21,5", "Weight of 50 seeds (g)");
             Send(phone, "Please fill in all the required fields.");
             Assert.Equal("SeedNumberPage", phone.PageName);
-            Assert.Contains("\"harvestAmountSeedNumbers\":{\"2\":200,", Api("data"));
+            Assert.Contains("\"harvestAmountSeedNumbers\":{\"2\":200,", Sowing("data"));
 
             Enter(phone, 1, i => "180", "Number of seeds");
             Send(phone);
-            var data = Api("data");
+            var data = Sowing("data");
             Assert.Contains("\"harvestAmountSeedWeight50\":{\"2\":25.0,\"3\":25.0,\"4\":25.0,\"5\":25.0,\"6\":25.0,\"1\":21.5}", data);
             Assert.Contains("\"harvestAmountSeedNumbers\":{\"2\":200,\"3\":200,\"4\":200,\"5\":200,\"6\":200,\"1\":180}", data);
         }
@@ -199,7 +171,7 @@ namespace GalbeNor.Tests
         [Fact]
         public void ReadATraitTutorialThenGoOnToItsPage()
         {
-            var phone = Open("Plant growth", "Leaf colour (purple)");
+            var phone = MyExperiment("Plant growth", "Leaf colour (purple)");
 
             Assert.Equal("LeafColorAnthocyaninTutorialPage", phone.PageName);
             phone.Find("Some varieties have purple shades on their leaves. Look at the upper side of fully grown leaves.", "label");

@@ -8,43 +8,20 @@ namespace GalbeNor.Tests
     /// <summary>Use of the beans: how each variety was used fresh and as seeds, and the ranking of traits and varieties.</summary>
     public class UseBeansTests : PhoneTest
     {
+        /// <summary>A participant with a confirmed six-plot layout, at the basic level.</summary>
         public UseBeansTests()
         {
-            CreateAccount(SowingSetup.Email);
+            CreateAccount(Ada);
+            ConfirmedSixPlotLayout();
+            Sowing("skill", new { skillLevel = 1 });
         }
 
-        string Api(string path, object body = null) => SowingSetup.Api(Server, path, body);
-
-        /// <summary>From the start, at the basic level: an item of Use of the beans, its tutorial, then proceed.</summary>
-        Phone Open(string item, string proceed)
-        {
-            Api("skill", new { skillLevel = 1 });
-            var phone = SignIn(SowingSetup.Email);
-            phone.Tap("menu_icon");
-            phone.Tap("My experiment");
-            phone.Tap("Use of the beans");
-            phone.Tap(item);
-            phone.Tap(proceed);
-            return phone;
-        }
-
-        /// <summary>Taps the first empty cell and picks an answer of its sheet.</summary>
-        static void Enter(Phone phone, string answer)
-        {
-            phone.Tap("Tap to enter");
-            phone.Answer(answer);
-        }
-
-        static void Expect(Phone phone, string text)
-        {
-            Assert.Contains(text, phone.Dialog ?? "(no dialog)\n" + phone.Screen);
-            phone.Answer("OK");
-        }
+        /// <summary>From the start: an item of Use of the beans, its tutorial, then proceed.</summary>
+        Phone Open(string item, string proceed) => MyExperiment("Use of the beans", item, proceed);
 
         [Fact]
         public void RecordHowBeansWereUsedFresh()
         {
-            SowingSetup.ConfirmedSixPlotLayout(Server);
             var phone = Open("Use as fresh pods", "Rate fresh pods");
 
             Assert.Equal("UseFreshPage", phone.PageName);
@@ -58,7 +35,7 @@ namespace GalbeNor.Tests
 
             Expect(phone, "Your data has been sent. Thank you!");
             Assert.Equal("MyCSEPage", phone.PageName);
-            var data = Api("data");
+            var data = Sowing("data");
             Assert.Contains("\"UsedAsFreshPodsGreen\":{\"1\":\"1\",\"2\":\"3\",\"3\":\"3\",\"4\":\"3\",\"5\":\"3\",\"6\":\"3\"}", data);
             Assert.Contains("\"UsedAsFreshPodsYellow\":{\"1\":\"not_tried\",\"2\":\"4\"", data);
         }
@@ -67,8 +44,7 @@ namespace GalbeNor.Tests
         public void RecordHowBeansWereUsedAsSeeds()
         {
             // Two plots of each variety: a row per variety, keyed by its first plot.
-            SowingSetup.ConfirmedSixPlotLayout(Server);
-            Api("layout/assignments", new SowingLayout { Assignments = new[] { "S-001", "S-002", "S-001", "S-003", "S-002", "S-003" }.ToList() });
+            Sowing("layout/assignments", new SowingLayout { Assignments = new[] { "S-001", "S-002", "S-001", "S-003", "S-002", "S-003" }.ToList() });
             var phone = Open("Use as seeds", "Rate seeds");
 
             Assert.Equal("UseSeedsPage", phone.PageName);
@@ -81,19 +57,18 @@ namespace GalbeNor.Tests
             phone.Tap("Send");
             // Both values of every variety are required.
             Expect(phone, "Please fill in all the required fields.");
-            Assert.Contains("\"UsedAsSeedsImmature\":{}", Api("data"));
+            Assert.Contains("\"UsedAsSeedsImmature\":{}", Sowing("data"));
             Enter(phone, "3");
             phone.Tap("Send");
 
             Expect(phone, "Your data has been sent. Thank you!");
             Assert.Equal("MyCSEPage", phone.PageName);
-            Assert.Contains("\"UsedAsSeedsImmature\":{\"1\":\"2\",\"2\":\"not_tried\",\"4\":\"1\"},\"UsedAsSeedsDry\":{\"1\":\"5\",\"2\":\"2\",\"4\":\"3\"}", Api("data"));
+            Assert.Contains("\"UsedAsSeedsImmature\":{\"1\":\"2\",\"2\":\"not_tried\",\"4\":\"1\"},\"UsedAsSeedsDry\":{\"1\":\"5\",\"2\":\"2\",\"4\":\"3\"}", Sowing("data"));
         }
 
         [Fact]
         public void RankTheSixTraitsThenTheVarieties()
         {
-            SowingSetup.ConfirmedSixPlotLayout(Server);
             var phone = Open("My preferences", "Give my preferences");
 
             Assert.Equal("MyPreferencesTraitsPage", phone.PageName);
@@ -101,13 +76,13 @@ namespace GalbeNor.Tests
                 Enter(phone, rank);
             phone.Tap("Send");
             Expect(phone, "Give every trait a rank, and use each rank only once.");
-            Assert.Equal("[]", Api("rankings"));
+            Assert.Equal("[]", Sowing("rankings"));
             phone.Do($"tap {phone.Find("Earliness", "label").Number + 1}");
             phone.Answer("5");
             phone.Tap("Send");
 
             Assert.Equal("MyPreferencesVarietiesPage", phone.PageName);
-            Assert.Equal("[2,1,3,4,5,6]", Api("rankings"));
+            Assert.Equal("[2,1,3,4,5,6]", Sowing("rankings"));
             foreach (string rank in new[] { "1 (best)", "2", "5 (worst)", "3", "4", "Not ranked" })
                 Enter(phone, rank);
             Assert.Equal("Not ranked", phone.Items[phone.Find("S-006", "label").Number].Text);
@@ -115,22 +90,21 @@ namespace GalbeNor.Tests
 
             Expect(phone, "Your data has been sent. Thank you!");
             Assert.Equal("MyCSEPage", phone.PageName);
-            Assert.Contains("\"Rankings\":{\"1\":\"1\",\"2\":\"2\",\"3\":\"5\",\"4\":\"3\",\"5\":\"4\",\"6\":\"na\"}", Api("data"));
+            Assert.Contains("\"Rankings\":{\"1\":\"1\",\"2\":\"2\",\"3\":\"5\",\"4\":\"3\",\"5\":\"4\",\"6\":\"na\"}", Sowing("data"));
         }
 
         [Fact]
         public void RankTraits_RefusesAMissingRankAndShowsTheStoredRanks()
         {
-            SowingSetup.ConfirmedSixPlotLayout(Server);
             var phone = Open("My preferences", "Give my preferences");
 
             Enter(phone, "1");
             phone.Tap("Send");
             Expect(phone, "Give every trait a rank, and use each rank only once.");
             Assert.Equal("MyPreferencesTraitsPage", phone.PageName);
-            Assert.Equal("[]", Api("rankings"));
+            Assert.Equal("[]", Sowing("rankings"));
 
-            Api("rankings", new[] { 6, 5, 4, 3, 2, 1 });
+            Sowing("rankings", new[] { 6, 5, 4, 3, 2, 1 });
             phone.Back();
             phone.Tap("Give my preferences");
             Assert.Equal(new[] { "Taste", "6", "Yield", "5", "Cooking time", "4" }, phone.Items.Skip(5).Take(6).Select(item => item.Text));
