@@ -16,8 +16,6 @@ namespace GalbeNor.Tests
 
             public IContainerRegistry RegisterInstance(Type type, object instance) => this;
 
-            public IContainerRegistry RegisterSingleton(Type from, Type to) => this;
-
             public IContainerRegistry Register(Type from, Type to) => this;
 
             public IContainerRegistry Register(Type from, Type to, string name)
