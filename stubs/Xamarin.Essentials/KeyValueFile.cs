@@ -55,7 +55,9 @@ namespace Xamarin.Essentials
         {
             lock (_lock)
             {
-                File.Delete(FilePath);
+                // An empty store, whose folder may not exist yet, has nothing to remove.
+                if (File.Exists(FilePath))
+                    File.Delete(FilePath);
             }
         }
 

@@ -41,6 +41,19 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
+        public void Menu_AGuestOnANewPhoneSeesNoExperimentItemsAndLogsOut()
+        {
+            var phone = StartApp();
+            phone.Tap("");
+            phone.Tap("Continue as guest");
+            phone.Tap("menu_icon");
+            Assert.False(Shows(phone, "Experiment") || Shows(phone, "My experiment"));
+
+            phone.Tap("Log out");
+            Assert.Equal("LoginPage", phone.PageName);
+        }
+
+        [Fact]
         public void News_ListsTheFeedWithoutHtml()
         {
             var phone = SignedIn();
