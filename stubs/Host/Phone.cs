@@ -1,5 +1,6 @@
 // The stand-in phone (a stand-in for the Android head and device): starts the app as the device
-// does, runs the screen commands on the UI thread, shows and answers the app's dialogs.
+// does, runs the screen commands on the UI thread, shows and answers the app's dialogs, and opens a
+// date dialog for a date picker that the app focuses.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +19,7 @@ namespace Host
         readonly Thread _thread;
         readonly object _subscriber = new object();
         readonly List<Popup> _dialogs = new List<Popup>();
+        readonly HashSet<DatePicker> _datePickers = new HashSet<DatePicker>();
         Page _shown;
         bool _disposed;
 
@@ -66,7 +68,7 @@ namespace Host
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(_subscriber, Page.ActionSheetSignalName, (page, sheet) => Open(new Popup(
                     $"sheet {Q(sheet.Title)}", new[] { sheet.Destruction }.Concat(sheet.Buttons).Concat(new[] { sheet.Cancel }).ToArray(), sheet.SetResult)));
                 MessagingCenter.Subscribe<Page, PromptArguments>(_subscriber, Page.PromptSignalName, (page, prompt) => Open(new Popup(
-                    $"prompt {Q(prompt.Title)} {Q(prompt.Message)}", new[] { prompt.Accept, prompt.Cancel }, answer => prompt.SetResult(answer == prompt.Cancel ? null : answer), true)));
+                    $"prompt {Q(prompt.Title)} {Q(prompt.Message)}", new[] { prompt.Accept, prompt.Cancel }, answer => prompt.SetResult(answer == prompt.Cancel ? null : answer), text => true)));
                 var app = new GalbeNor.App(new PlatformInitializer());
                 Application.SetCurrentApplication(app);
                 app.SendStart();
@@ -147,7 +149,7 @@ namespace Host
                 case "answer":
                     if (dialog == null)
                         return "error: no dialog is open";
-                    if (!dialog.FreeText && !dialog.Buttons.Contains(rest))
+                    if (!dialog.Buttons.Contains(rest) && dialog.Typed?.Invoke(rest) != true)
                         return $"error: the dialog has no button \"{rest}\"";
                     lock (_dialogs)
                         _dialogs.Remove(dialog);
@@ -232,6 +234,15 @@ namespace Host
                     };
                 changed = true;
             }
+            // As Android's date picker renderer: focusing the picker opens its date dialog.
+            foreach (var picker in Host.Screen.AllPages(Application.Current).SelectMany(page => page.Descendants()).OfType<DatePicker>().ToList())
+                if (_datePickers.Add(picker))
+                    picker.FocusChangeRequested += (sender, request) =>
+                    {
+                        request.Result = true;
+                        if (request.Focus && !picker.IsFocused)
+                            OpenDate(picker);
+                    };
             var shown = Host.Screen.Shown(Application.Current);
             if (shown != _shown)
             {
@@ -258,6 +269,22 @@ namespace Host
             PageName = page?.GetType().Name;
             Dialog = dialog?.ToString();
             Screen = text.ToString();
+        }
+
+        /// <summary>
+        /// The date dialog: a date YYYY-MM-DD picks that date, OK keeps the shown one, Cancel changes
+        /// nothing; closing it unfocuses the picker.
+        /// </summary>
+        void OpenDate(DatePicker picker)
+        {
+            var controller = (IElementController)picker;
+            controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+            Open(new Popup($"date {Q(picker.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))}", new[] { "OK", "Cancel" }, answer =>
+            {
+                if (DateTime.TryParseExact(answer, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                    picker.Date = date;
+                controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+            }, text => DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out _)));
         }
 
         void Open(Popup dialog)
@@ -295,11 +322,11 @@ namespace Host
         {
             readonly string _line;
 
-            public Popup(string line, string[] buttons, Action<string> answer, bool freeText = false)
+            public Popup(string line, string[] buttons, Action<string> answer, Func<string, bool> typed = null)
             {
                 Buttons = buttons.Where(button => button != null).ToArray();
                 Answer = answer;
-                FreeText = freeText;
+                Typed = typed;
                 _line = "!! " + line + string.Concat(Buttons.Select(button => " [" + button + "]"));
             }
 
@@ -307,8 +334,8 @@ namespace Host
 
             public Action<string> Answer { get; }
 
-            // A prompt takes the typed text as its answer.
-            public bool FreeText { get; }
+            // Whether a typed answer that is no button is taken: a prompt takes any text, a date dialog a date.
+            public Func<string, bool> Typed { get; }
 
             public override string ToString() => _line;
         }

@@ -68,11 +68,16 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
-        public void CreateAccount_ThenSignInWithIt()
+        public void CreateAccount_WithADateOfBirthThenSignInWithIt()
         {
             var phone = StartApp();
             phone.Tap("");
             phone.Tap("Sign up");
+            // The hidden date picker's dialog: closing it lets the cell open it again.
+            phone.Tap("Date of birth");
+            Expect(phone, "date \"1900-01-01\"", "1990-05-17");
+            phone.Tap("Date of birth 17/05/1990");
+            Expect(phone, "date \"1990-05-17\"", "Cancel");
             phone.Type("Last name", "Rossi");
             phone.Type("Email", Ada);
             phone.Type("Password", "Beans-2024");
@@ -91,6 +96,7 @@ namespace GalbeNor.Tests
             phone.Type("Password", "Beans-2024");
             phone.Tap("Log in");
             AssertOnNews(phone);
+            Assert.Contains("\"BirthDate\":\"1990-05-17T00:00:00\"", Api(Ada, "/userinfo"));
         }
 
         [Fact]
