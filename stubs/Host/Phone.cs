@@ -277,14 +277,15 @@ namespace Host
         /// </summary>
         void OpenDate(DatePicker picker)
         {
+            bool Parse(string text, out DateTime date) => DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
             var controller = (IElementController)picker;
             controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
             Open(new Popup($"date {Q(picker.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))}", new[] { "OK", "Cancel" }, answer =>
             {
-                if (DateTime.TryParseExact(answer, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                if (Parse(answer, out var date))
                     picker.Date = date;
                 controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
-            }, text => DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out _)));
+            }, text => Parse(text, out _)));
         }
 
         void Open(Popup dialog)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using GalbeNor.Model;
 using GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageViewModels.MyCSEPageViewModels;
 using Host;
@@ -266,6 +268,33 @@ namespace GalbeNor.Tests
             Expect(phone, "Your data has been sent. Thank you!");
             Assert.Equal("MyCSEPage", phone.PageName);
             Assert.Contains("\"emergenceDates\":{\"1\":\"2022-05-15T00:00:00\",\"2\"", Sowing("data"));
+        }
+
+        [Fact]
+        public void RecordEmergence_APhotoReachesTheServerAsThePictureAndShowsAgainWithoutThePhonesFile()
+        {
+            ConfirmedSixPlotLayout();
+            Environment.SetEnvironmentVariable("GALBENOR_PHOTO", Jpeg());
+            // Where PhotoManager saves the pictures it makes.
+            var saved = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "photos");
+            var before = Directory.Exists(saved) ? Directory.GetFiles(saved) : new string[0];
+            var phone = MyExperiment("Emergence", "Emergence date", "Enter emergence dates");
+            phone.Tap("(add_photo)");
+            phone.Answer("Take a photo");
+            foreach (int date in Numbers(phone, "datepick"))
+                phone.Do($"date {date} 2022-05-15");
+            phone.Tap("Send");
+            Expect(phone, "Your data has been sent. Thank you!");
+
+            var made = Directory.GetFiles(saved).Except(before).Single();
+            var picture = JsonDocument.Parse(Sowing("data")).RootElement.GetProperty("emergenceImages").GetProperty("1").GetString();
+            Assert.Equal(File.ReadAllBytes(made), Convert.FromBase64String(picture));
+            File.Delete(made);
+            phone.Tap("Emergence");
+            phone.Tap("Emergence date");
+            phone.Tap("Enter emergence dates");
+            Assert.Equal(5, Numbers(phone, "tap", "(add_photo)").Length);
+            phone.Find("(stream)", "tap");
         }
 
         [Fact]

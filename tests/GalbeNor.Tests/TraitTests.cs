@@ -77,8 +77,8 @@ namespace GalbeNor.Tests
             Assert.Equal("{\"1\":\"indeterminate\",\"2\":\"indeterminate\",\"3\":\"determinate\",\"4\":\"determinate\",\"5\":\"determinate\",\"6\":\"determinate\"}",
                 data.GetProperty("determinacyTypes").GetRawText());
             var photos = data.GetProperty("determinacyImages").EnumerateObject().Select(photo => photo.Value.GetString()).ToList();
-            Assert.Equal(6, photos.Distinct().Count());
-            Assert.All(photos, photo => Assert.Equal(8, SKBitmap.Decode(photo).Width));
+            Assert.Equal(6, photos.Count);
+            Assert.All(photos, photo => Assert.Equal(8, SKBitmap.Decode(Convert.FromBase64String(photo)).Width));
         }
 
         [Fact]

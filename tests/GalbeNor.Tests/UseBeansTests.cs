@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GalbeNor.Model;
 using Host;
@@ -64,6 +65,32 @@ namespace GalbeNor.Tests
             Expect(phone, "Your data has been sent. Thank you!");
             Assert.Equal("MyCSEPage", phone.PageName);
             Assert.Contains("\"UsedAsSeedsImmature\":{\"1\":\"2\",\"2\":\"not_tried\",\"4\":\"1\"},\"UsedAsSeedsDry\":{\"1\":\"5\",\"2\":\"2\",\"4\":\"3\"}", Sowing("data"));
+        }
+
+        [Fact]
+        public void AVarietyIsRatedWhileAnyOfItsPlotsIsAlive()
+        {
+            // Plot 1 of S-001 died and its plot 3 grew; both plots of S-003 died.
+            Sowing("layout/assignments", new SowingLayout { Assignments = new[] { "S-001", "S-002", "S-001", "S-003", "S-002", "S-003" }.ToList() });
+            Sowing("data", new SowingData { PlantDeathDead = new Dictionary<int, bool?> { [1] = true, [4] = true, [6] = true } });
+            Sowing("rankings", new[] { 6, 5, 4, 3, 2, 1 });
+            var phone = Open("Use as fresh pods", "Rate fresh pods");
+            int Cells() => phone.Items.Count(item => item.Kind == "tap" && item.Text == "Tap to enter");
+            // Back to the menu of the use of the beans, then its next item.
+            void Next(params string[] taps)
+            {
+                phone.Back();
+                phone.Back();
+                foreach (string tap in taps)
+                    phone.Tap(tap);
+            }
+
+            Assert.Equal(4, Cells());
+            Next("Use as seeds", "Rate seeds");
+            Assert.Equal(4, Cells());
+            Next("My preferences", "Give my preferences", "Send");
+            Assert.Equal("MyPreferencesVarietiesPage", phone.PageName);
+            Assert.Equal(2, Cells());
         }
 
         [Fact]

@@ -6,8 +6,9 @@ using Xamarin.Forms;
 namespace GalbeNor.Converters
 {
     /// <summary>
-    /// Makes an image source of image bytes, of the path of a local file or of an http(s) URL.
-    /// Anything else, null included, gives null.
+    /// Makes an image source of image bytes, of the path of a local file, of an http(s) URL or of
+    /// image bytes in base64 (as the data pages keep their photos). Anything else, null included,
+    /// gives null.
     /// </summary>
     public class ByteArrayToImageSourceConverter : IValueConverter
     {
@@ -22,6 +23,15 @@ namespace GalbeNor.Converters
                 case string url when Uri.TryCreate(url, UriKind.Absolute, out Uri uri)
                                      && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps):
                     return ImageSource.FromUri(uri);
+                case string base64 when base64.Length > 0:
+                    try
+                    {
+                        return Convert(System.Convert.FromBase64String(base64), targetType, parameter, culture);
+                    }
+                    catch (FormatException)
+                    {
+                        return null;
+                    }
                 default:
                     return null;
             }

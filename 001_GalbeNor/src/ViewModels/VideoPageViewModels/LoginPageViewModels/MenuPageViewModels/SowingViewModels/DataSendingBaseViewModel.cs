@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -135,7 +136,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
 
         /// <summary>
         /// One row per plot of the layout, numbered from 1, holding the values stored for that plot
-        /// number; IsRowEditable decides which rows can be edited.
+        /// number; once DataRows holds them all, IsRowEditable decides which rows can be edited.
         /// </summary>
         protected virtual void PopulateDataRows(SowingLayout layout, SowingData data)
         {
@@ -145,11 +146,11 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             {
                 DataRowVM row = new DataRowVM(DialogService) { Plot = i + 1, Variety = assignments[i] };
                 row.Exchange(data, true);
-                row.Editable = IsRowEditable(row, data);
                 rows.Add(row);
             }
 
             DataRows = rows;
+            rows.ForEach(row => row.Editable = IsRowEditable(row, data));
         }
 
         /// <summary>
@@ -216,7 +217,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         /// <summary>
         /// One plot of a data page. Each page binds only its own values and Select commands; every
         /// command asks the person for the value and keeps the old one when they cancel.
-        /// Photos are stored as the path PhotoManager returns; choices from a fixed list are stored
+        /// Photos are stored as the picture itself, its JPEG bytes in base64; choices from a fixed list are stored
         /// as codes where the page shows a *Name property, else as the name shown; other choices,
         /// scores and measures are typed in a prompt.
         /// </summary>
@@ -652,8 +653,8 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             }
 
             /// <summary>
-            /// Asks camera or gallery, then takes or picks the photo; returns its path, or current
-            /// when the person cancels or no photo comes back.
+            /// Asks camera or gallery, then takes or picks the photo; returns the picture PhotoManager
+            /// saved, in base64, or current when the person cancels or no photo comes back.
             /// </summary>
             private async Task<string> AskImageAsync(string current)
             {
@@ -664,8 +665,8 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                     return current;
                 }
 
-                return await App.PhotoManager.TakePhotoAsync(answer == AppResources.POPUP_PHOTO ? PhotoEnum.WITHOUT_FLOWER : PhotoEnum.GALLERY)
-                       ?? current;
+                string path = await App.PhotoManager.TakePhotoAsync(answer == AppResources.POPUP_PHOTO ? PhotoEnum.WITHOUT_FLOWER : PhotoEnum.GALLERY);
+                return path == null ? current : Convert.ToBase64String(File.ReadAllBytes(path));
             }
 
             /// <summary>

@@ -83,6 +83,16 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             DataRows = rows;
         }
 
+        /// <summary>
+        /// <see cref="DataSendingBaseViewModel"/> override: a row stands for its variety, so it can be
+        /// edited while the plants of any plot of that variety are alive.
+        /// </summary>
+        /// <param name="row">Row to be checked.</param>
+        /// <param name="data">Stored data.</param>
+        /// <returns>True when a plot of the row's variety can be edited.</returns>
+        protected override bool IsRowEditable(DataRowVM row, SowingData data) =>
+            DataRows.Any(plot => plot.Variety == row.Variety && base.IsRowEditable(plot, data));
+
 
         /// <summary>
         /// <see cref="DataSendingBaseViewModel"/> override for the specific row validation.
