@@ -198,7 +198,7 @@ namespace Host
                     }
                     return null;
                 case "date" when item.Date != null:
-                    if (!DateTime.TryParseExact(argument, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                    if (!ParseDate(argument, out var date))
                         return "error: date N YYYY-MM-DD";
                     item.Date(date);
                     return null;
@@ -277,16 +277,19 @@ namespace Host
         /// </summary>
         void OpenDate(DatePicker picker)
         {
-            bool Parse(string text, out DateTime date) => DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
             var controller = (IElementController)picker;
             controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
             Open(new Popup($"date {Q(picker.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))}", new[] { "OK", "Cancel" }, answer =>
             {
-                if (Parse(answer, out var date))
+                if (ParseDate(answer, out var date))
                     picker.Date = date;
                 controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
-            }, text => Parse(text, out _)));
+            }, text => ParseDate(text, out _)));
         }
+
+        /// <summary>A date as the screen commands and the date dialog take it: YYYY-MM-DD.</summary>
+        static bool ParseDate(string text, out DateTime date) =>
+            DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
 
         void Open(Popup dialog)
         {
