@@ -75,13 +75,19 @@ namespace GalbeNor.ViewModels
                 return;   //ignore
             }
 
+            LocalizedField field = LocalizedFields?.Find(b => b?.CurrentName == SelectedField);
+            if (field == null)
+            {
+                return;
+            }
+
             IsLoading = IsBusy = true;
 
             // The picker shows localized names, but the server gets the English name.
             // SelectedField must match one of the presented names, or Find returns null.
             ExperimentUser user = new ExperimentUser
             {
-                SelectedField = LocalizedFields.Find(b => b.CurrentName == SelectedField).EnglishName,
+                SelectedField = field.EnglishName,
                 Language = AppResources.Culture.TwoLetterISOLanguageName,
                 Round = _user.RoundRegistrationAvailability?.Round
             };
