@@ -467,7 +467,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
 				_experimentUser = response.Result;
 				FirstName = _experimentUser.FirstName;
 				LastName = _experimentUser.LastName;
-				SelectedField = _experimentUser.SelectedField;
+				SelectedField = LocalizedFields.Find(f => f?.EnglishName == _experimentUser.SelectedField)?.CurrentName ?? SelectedField;
 				Town = _experimentUser.Town;
 				ZipCode = _experimentUser.ZipCode;
 				Email = _experimentUser.Email;
