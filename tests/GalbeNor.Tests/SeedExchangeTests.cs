@@ -168,6 +168,21 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
+        public void RequestSeeds_FromASenderWhoStoppedMeanwhileAsksNothing()
+        {
+            Offers(Sam, true, "S-001");
+            var phone = Open(As(Rita), "Receive seeds", "List of senders");
+            Offers(Sam, false, "S-001");
+            phone.Tap("GN0001 1 ITA");
+            Expect(phone, "Something went wrong.");
+
+            phone.Tap("Request seeds");
+            Assert.Null(phone.Dialog);
+            Assert.Equal("DetailedSenderPage", phone.PageName);
+            Assert.Equal(HttpStatusCode.NoContent, Call(Sam, HttpMethod.Get, "/prod/exchange/pending/sender").StatusCode);
+        }
+
+        [Fact]
         public void SeeTheRequest_AsTheReceiver()
         {
             Offers(Sam, true, "S-001", "S-003");

@@ -49,7 +49,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                     // Both flags stay set while the confirmation dialog is open. If the answer is
                     // No, they are cleared with no server call.
                     IsBusy = IsLoading = true;
-                    if (await _dialogService.DisplayAlertAsync(_displayQuestion, _displayText, _displayYes, _displayNo))
+                    if (Sender != null && await _dialogService.DisplayAlertAsync(_displayQuestion, _displayText, _displayYes, _displayNo))
                     {
                         // Sender is assigned only after the materials request in Initialize
                         // succeeded.
