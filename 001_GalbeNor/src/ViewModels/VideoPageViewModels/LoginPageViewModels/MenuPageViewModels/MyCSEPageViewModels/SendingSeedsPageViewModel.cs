@@ -138,7 +138,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         private async Task<bool> CheckUserSeedsExchangeStatus()
         {
             // Returns only the Status flag of the sender-status result.
-            return (await App.ServerDataManager.GetSenderStatus()).Result.Status;
+            return (await App.ServerDataManager.GetSenderStatus()).Result?.Status ?? false;
         }
 
         #endregion
