@@ -23,6 +23,6 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
         /// on the cast.
         /// </summary>
         void MenuButton_Tapped(object sender, EventArgs e)
-            => ((FlyoutPage)(MasterDetailPage)Parent.Parent).IsPresented = true;
+            => ((FlyoutPage)Parent.Parent).IsPresented = true;
     }
 }
