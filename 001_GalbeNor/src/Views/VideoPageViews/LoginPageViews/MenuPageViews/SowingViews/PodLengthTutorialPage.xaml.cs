@@ -19,6 +19,6 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
         /// Parent access throw.
         /// </summary>
         void MenuButton_Tapped(object sender, EventArgs e)
-          => ((FlyoutPage)(MasterDetailPage)Parent.Parent).IsPresented = true;
+          => ((FlyoutPage)Parent.Parent).IsPresented = true;
     }
 }
