@@ -19,7 +19,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews
         /// </summary>
         void MenuButton_Tapped(object sender, EventArgs e)
         {
-            ((FlyoutPage)((MasterDetailPage)Parent.Parent)).IsPresented = true;
+            ((FlyoutPage)Parent.Parent).IsPresented = true;
         }
     }
 }

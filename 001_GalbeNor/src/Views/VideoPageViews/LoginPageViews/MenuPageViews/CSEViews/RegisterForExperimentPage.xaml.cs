@@ -19,7 +19,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews
         /// </summary>
         void MenuButton_Tapped(object sender, System.EventArgs e)
         {
-            ((FlyoutPage)(MasterDetailPage)this.Parent.Parent).IsPresented = true;
+            ((FlyoutPage)this.Parent.Parent).IsPresented = true;
         }
     }
 }

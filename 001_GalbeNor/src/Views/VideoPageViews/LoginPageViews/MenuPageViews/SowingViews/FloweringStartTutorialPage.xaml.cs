@@ -21,7 +21,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
         /// </summary>
         void MenuButton_Tapped(object sender, EventArgs e) 
 		{
-			((FlyoutPage)((MasterDetailPage)this.Parent.Parent)).IsPresented = true;
+			((FlyoutPage)this.Parent.Parent).IsPresented = true;
 		}
 		#endregion
 	}

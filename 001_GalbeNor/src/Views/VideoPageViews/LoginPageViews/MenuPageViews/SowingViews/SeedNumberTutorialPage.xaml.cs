@@ -25,6 +25,6 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
         /// The grandparent must be a MasterDetailPage, or the cast throws; setting IsPresented
         /// opens the side menu.
         /// </summary>
-        void MenuButton_Tapped(object sender, EventArgs e) => ((FlyoutPage)(MasterDetailPage)base.Parent.Parent).IsPresented = true;
+        void MenuButton_Tapped(object sender, EventArgs e) => ((FlyoutPage)base.Parent.Parent).IsPresented = true;
     }
 }

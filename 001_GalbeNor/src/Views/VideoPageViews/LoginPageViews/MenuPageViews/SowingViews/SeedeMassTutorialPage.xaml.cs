@@ -20,7 +20,7 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.SowingViews
         /// </summary>
         void MenuButton_Tapped  (object sender, EventArgs e)
         {
-            ((FlyoutPage)(MasterDetailPage)Parent.Parent).IsPresented = true;
+            ((FlyoutPage)Parent.Parent).IsPresented = true;
         }
     }
 }
