@@ -184,6 +184,21 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
+        public void Validation_ChecksTheCurrentRoundWhicheverRoundMyExperimentShows()
+        {
+            var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-002", "S-004" }, round = 1 }), ("/admin/status", new { email = Ada, status = "Done", round = 1 }),
+                ("/admin/assign", new { email = Ada, sampleIds = new[] { "S-005", "S-006" } }), ("/admin/status", new { email = Ada, status = "Done" }));
+            Api(Ada, "/prod/sowing/status?round=1", new { arrivedInGoodConditions = true, samplePhotos = new[] { new { sampleId = "S-002", samplePhotos = new[] { "photo" } } } });
+            Menu(phone, "My experiment", "Round 2");
+            Expect(phone, "Choose a round", "Round 1");
+
+            Menu(phone, "Experiment");
+
+            Assert.Equal("ValidationPage", phone.PageName);
+            phone.Find("S-005", "label");
+        }
+
+        [Fact]
         public void Validation_RefusesAPackageWithAPhotoMissing()
         {
             var phone = SignedIn(("/admin/assign", new { email = Ada, sampleIds = new[] { "S-001", "S-002" } }), ("/admin/status", new { email = Ada, status = "Done" }));

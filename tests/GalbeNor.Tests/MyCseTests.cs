@@ -51,6 +51,26 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
+        public void OpenMyCse_AfterALogOutTheNextParticipantStartsOnTheNewestRound()
+        {
+            const string eve = "eve@example.org";
+            InRound(1, "Done");
+            InRound(2, "Confirmed", "SeedExchange");
+            CreateAccount(eve, firstName: "Eve");
+            Post("/admin/status", new { email = eve, status = "Confirmed", procedure = "SeedExchange", round = 2 });
+            var phone = OpenMyCse();
+            ChooseRound(phone, "Round 2", "Round 1");
+
+            Menu(phone, "Log out");
+            phone.Type("Email", eve);
+            phone.Type("Password", "Beans-2024");
+            phone.Tap("Log in");
+            OpenMyCse(phone);
+
+            Assert.True(Shows(phone, "Round 2", "Start with my old seeds", "Seed exchange"));
+        }
+
+        [Fact]
         public void ChooseSkillLevel_StoresTheLevel()
         {
             InRound(2, "Done");

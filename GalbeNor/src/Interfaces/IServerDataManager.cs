@@ -67,9 +67,9 @@ namespace GalbeNor.Interfaces
         Task<ServerResponse> ContactUsAsync(Message message);
 
         //Sowing Experiment
-        Task<ServerResponse<Codes>> GetStatusAsync();
+        Task<ServerResponse<Codes>> GetStatusAsync(int round);
         Task<ServerResponse<Codes>> GetOldStatusAsync();
-        Task<ServerResponse> SetStatusAsync(ValidationPackageWrapper validationPackage);
+        Task<ServerResponse> SetStatusAsync(ValidationPackageWrapper validationPackage, int round);
         Task<ServerResponse<SowingLayout>> GetLayoutAsync();
         Task<ServerResponse> SetLayoutAsync(SowingLayout layout);
         Task<ServerResponse> SetAssignmentsAsync(SowingLayout layout);

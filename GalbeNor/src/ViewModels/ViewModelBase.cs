@@ -71,6 +71,7 @@ namespace GalbeNor.ViewModels
             {
                 //clear access token and go to login screen
                 SecureStorage.RemoveAll();
+                App.ServerDataManager.CurrentRound = null;
 
                 await DialogService.DisplayAlertAsync(AppResources.ERROR_GENERIC_TITLE, AppResources.ERROR_LOGINAGAIN, AppResources.OK_TEXT);
                 // This blocks further commands on the page while it is being replaced.

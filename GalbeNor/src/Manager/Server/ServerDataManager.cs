@@ -306,10 +306,10 @@ namespace GalbeNor.Manager.Server {
             }
         }
 
-        public async Task<ServerResponse<Codes>> GetStatusAsync () {
+        public async Task<ServerResponse<Codes>> GetStatusAsync (int round) {
             // The wire format is read through CodesAdapter and converted to Codes only on success.
             // Failures are mapped the same way as in GetNewsAsync.
-            ServerResponse<Utilities.JTWAdapters.CodesAdapter> response = await MakeRequestAsync<Utilities.JTWAdapters.CodesAdapter> (HttpMethod.Get, AMAZON_ENDPOINT + $"/sowing/status?round={CurrentRound.Number}", AuthorizationType.Client, true);
+            ServerResponse<Utilities.JTWAdapters.CodesAdapter> response = await MakeRequestAsync<Utilities.JTWAdapters.CodesAdapter> (HttpMethod.Get, AMAZON_ENDPOINT + $"/sowing/status?round={round}", AuthorizationType.Client, true);
             if (response.IsSuccessful) {
                 Utilities.JTWAdapters.CodesAdapter result = response.Result;
                 return new ServerResponse<Codes> (true, result.GetAdaptedObject ());
@@ -333,9 +333,9 @@ namespace GalbeNor.Manager.Server {
             }
         }
 
-        public async Task<ServerResponse> SetStatusAsync (ValidationPackageWrapper validationPackage) {
+        public async Task<ServerResponse> SetStatusAsync (ValidationPackageWrapper validationPackage, int round) {
             using (StringContent stringContent = new StringContent (Newtonsoft.Json.JsonConvert.SerializeObject (validationPackage), Encoding.UTF8, "application/json")) {
-                return await MakeRequestAsync (HttpMethod.Post, AMAZON_ENDPOINT + $"/sowing/status?round={CurrentRound.Number}", AuthorizationType.Client, true, content: stringContent);
+                return await MakeRequestAsync (HttpMethod.Post, AMAZON_ENDPOINT + $"/sowing/status?round={round}", AuthorizationType.Client, true, content: stringContent);
             }
         }
 

@@ -88,9 +88,11 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels
                 return;
             }
 
-            // As on a 401: the stored token and credentials go, and the login page replaces the menu.
+            // As on a 401: the stored token and credentials go, with the round chosen in My CSE, and
+            // the login page replaces the menu.
             IsBusy = true;
             SecureStorage.RemoveAll();
+            App.ServerDataManager.CurrentRound = null;
             await NavigationService.NavigateAsync("/NavigationPage/LoginPage");
         });
 

@@ -95,7 +95,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                     Photos = new List<string> { Convert.ToBase64String(File.ReadAllBytes(item.PhotoPath)) }
                 }).ToList()
             };
-            ServerResponse response = await App.ServerDataManager.SetStatusAsync(package);
+            ServerResponse response = await App.ServerDataManager.SetStatusAsync(package, _user.Round);
             IsLoading = false;
 
             if (response.IsSuccessful)
@@ -113,8 +113,8 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
         }
 
         /// <summary>
-        /// The samples are those of CurrentRound; when My CSE has not chosen one yet, the newest
-        /// round is taken, as My CSE does by default.
+        /// The samples are those of the user's current round, read at log-in, whichever round My CSE
+        /// shows.
         /// </summary>
         public override async void Initialize(INavigationParameters parameters)
         {
@@ -123,19 +123,7 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             _user = parameters.GetValue<User>("user");
             IsLoading = true;
 
-            if (App.ServerDataManager.CurrentRound == null)
-            {
-                ServerResponse<List<Round>> roundsResponse = await App.ServerDataManager.GetAllRounds();
-                if (!roundsResponse.IsSuccessful)
-                {
-                    IsLoading = false;
-                    HandleResponse(roundsResponse.Status);
-                    return;
-                }
-                App.ServerDataManager.CurrentRound = roundsResponse.Result.OrderByDescending(round => round.Number).First();
-            }
-
-            ServerResponse<Codes> response = await App.ServerDataManager.GetStatusAsync();
+            ServerResponse<Codes> response = await App.ServerDataManager.GetStatusAsync(_user.Round);
             IsLoading = false;
 
             if (!response.IsSuccessful)
