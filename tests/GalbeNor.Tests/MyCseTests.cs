@@ -84,6 +84,22 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
+        public void ChooseSkillLevel_WhenTheRoundsFailedToLoadStoresItForTheUsersRound()
+        {
+            InRound(2, "Done");
+            var phone = SignIn(Ada);
+            Dropped = "/prod/fao/allrounds";
+            Menu(phone, "My experiment");
+            Expect(phone, "No internet connection");
+            Dropped = null;
+
+            phone.Tap("Choose your level");
+            ChooseLevel(phone, 4, "Basic");
+
+            Assert.Contains("\"skillLevel\":1", Sowing("skill"));
+        }
+
+        [Fact]
         public void ChangeSkillLevel_ReplacesTheChosenLevel()
         {
             InRound(2, "Done");

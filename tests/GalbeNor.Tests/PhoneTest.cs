@@ -40,9 +40,13 @@ namespace GalbeNor.Tests
 
         protected Phone Phone { get; private set; }
 
+        /// <summary>While set, the stand-in server drops each call to this path, as when the phone loses its network.</summary>
+        protected string Dropped;
+
         protected PhoneTest()
         {
             _server = StandInServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            _server.Use(async (context, next) => { if (context.Request.Path == Dropped) context.Abort(); else await next(); });
             _server.StartAsync().GetAwaiter().GetResult();
             Server = new HttpClient { BaseAddress = new Uri(_server.Urls.First()) };
             Environment.SetEnvironmentVariable("GALBENOR_SERVER", _server.Urls.First());

@@ -109,6 +109,24 @@ namespace GalbeNor.Tests
         }
 
         [Fact]
+        public void EnableBeans_WithTheListFailedToLoadConfirmSendsNothing()
+        {
+            Post("/admin/assign", new { email = Ada, sampleIds = new[] { "S-007", "S-008" }, round = 1 });
+            Post("/admin/status", new { email = Ada, status = "Done", round = 1 });
+            Assigned();
+            var phone = MyExperiment("Sowing", "Choose the layout");
+            Dropped = "/prod/sowing/beans/all";
+            phone.Tap("Six plots, one per variety");
+            phone.Tap(">>>");
+            Expect(phone, "No internet connection");
+
+            phone.Tap("Confirm");
+
+            Assert.Equal("EnabledBeansPage", phone.PageName);
+            Assert.DoesNotContain("[busy]", phone.Screen);
+        }
+
+        [Fact]
         public void AssignABeanToEachPlot()
         {
             Assigned();

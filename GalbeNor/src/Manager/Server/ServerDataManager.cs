@@ -23,9 +23,8 @@ namespace GalbeNor.Manager.Server {
         public const string AMAZON_ENDPOINT = "https://api.example/prod";
 
         /// <summary>
-        /// This must be set before any method that builds a URL from CurrentRound.Number. That URL
-        /// is built outside MakeRequestAsync's try, so a null round throws to the caller instead of
-        /// becoming a ServerResponse error.
+        /// This must be set before any method that builds a URL from CurrentRound.Number. My CSE,
+        /// which leads to those methods, sets it on opening, even when the rounds fail to load.
         /// </summary>
         public Round CurrentRound { get; set; }
 

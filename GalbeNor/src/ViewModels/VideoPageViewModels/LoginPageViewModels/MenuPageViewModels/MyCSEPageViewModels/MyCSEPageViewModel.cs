@@ -370,6 +370,9 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
                 }
                 else
                 {
+                    // The page then shows the user's status read at log-in, so its round-based
+                    // calls go to that status's round.
+                    App.ServerDataManager.CurrentRound = new Round { Number = User.Round };
                     if (response.Status.IsFromError)
                     {
                         HandleErrorResponse(response.Status.ErrorStatus);

@@ -24,6 +24,9 @@ namespace GalbeNor.ViewModels.VideoPageViewModels.LoginPageViewModels.MenuPageVi
             // request is pending.
             SendDataCommand = new DelegateCommand(async () =>
             {
+                // With no list loaded there is nothing to send.
+                if (AvailableSamples == null)
+                    return;
                 IsLoading = true;
                 ServerResponse response =
                     await App.ServerDataManager.SetEnabledBeansAsync(AvailableSamples.Where(b => b.Enabled)
