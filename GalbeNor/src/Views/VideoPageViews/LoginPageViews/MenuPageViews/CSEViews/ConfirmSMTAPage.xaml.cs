@@ -40,20 +40,20 @@ namespace GalbeNor.Views.VideoPageViews.LoginPageViews.MenuPageViews.CSEViews
         {
             if (e.PropertyName == "Summary")
             {
-                // Drop the previous label and its tap handler first, so a repeated Summary change
-                // leaves a single label on the page.
-                if (htmlLabel != null)
-                {
-                    htmlLabel.ActionTagTapped -= HtmlLabel_ActionTagTapped;
-                    mainStack.Children.Remove(htmlLabel);
-                }
-                htmlLabel = new Forms9Patch.Label();
-                htmlLabel.HtmlText = vm.Summary;
-                htmlLabel.ActionTagTapped += HtmlLabel_ActionTagTapped;
                 // Marshalled to the UI thread because the view model can raise Summary changes
-                // from a background task.
+                // from a background task; each change swaps the label there in one step.
                 Device.BeginInvokeOnMainThread(() =>
                 {
+                    // Drop the previous label and its tap handler first, so a repeated Summary change
+                    // leaves a single label on the page.
+                    if (htmlLabel != null)
+                    {
+                        htmlLabel.ActionTagTapped -= HtmlLabel_ActionTagTapped;
+                        mainStack.Children.Remove(htmlLabel);
+                    }
+                    htmlLabel = new Forms9Patch.Label();
+                    htmlLabel.HtmlText = vm.Summary;
+                    htmlLabel.ActionTagTapped += HtmlLabel_ActionTagTapped;
                     // Index 0 keeps the summary above the accept button, which is the stack's only
                     // child in the XAML.
                     mainStack.Children.Insert(0, htmlLabel);
